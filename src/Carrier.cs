@@ -68,7 +68,7 @@ public class Carrier : MonoBehaviour {
 		if ( other.gameObject.tag == "zero" && other.transform.GetComponent<zero>().crashPlane == true ) {
 			if(other.transform.position.x < carrierfront.x || other.transform.position.x > carrierrear.x){
 				if(other.transform.position.y < -3){
-					other.transform.GetComponent<zero>().waterHitSpeed = other.transform.GetComponent<UserInput>().speed;
+					other.transform.GetComponent<zero>().waterHitSpeed = other.transform.GetComponent<zero>().speed;
 					other.transform.GetComponent<zero>().crashPlane = false;
 					other.transform.GetComponent<zero>().sinkPlane = true;
 				}

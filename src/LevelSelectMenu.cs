@@ -514,16 +514,16 @@ public class LevelSelectMenu : GlobalData{
 
         if (GlobalData.Platform == "Windows")
         {
-			selectionMissionScore = (PlayerPrefs.GetString("level" + levelString + "Score"));
+			selectionMissionScore = PlayerPrefs.GetInt(levelString + "Score").ToString();
         }
         else if (GlobalData.Platform == "Android")
         {
-			selectionMissionScore = (PlayerPrefs.GetString("level" + levelString + "Score"));
+			selectionMissionScore = PlayerPrefs.GetInt(levelString + "Score").ToString();
         }
 
         if (GlobalData.Platform == "Ios")
         {
-			selectionMissionScore = (PlayerPrefs.GetString("level" + levelString + "Score"));
+			selectionMissionScore = PlayerPrefs.GetInt(levelString + "Score").ToString();
         }
 
 

@@ -78,6 +78,8 @@ public class ParticleManager : MonoBehaviour
 		audioSourceEngine = GameObject.Find ("AudioListener").GetComponent<audioTest> ();
 		createBulletPool ();
 		createBombPool ();
+		createMissilePool ();
+		createTorpedoPool ();
 		createFlakPool ();
 		createExplosionPool ();
 		createExplosionLightsPool ();
