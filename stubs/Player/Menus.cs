@@ -60,11 +60,12 @@ namespace Player
 			GameObject menu = Build.Obj("LevelSelectMenu");
 			menu.AddComponent<LevelSelectMenu>();
 			menu.AddComponent<MissionText>();
+			// Zigzag one unit high, so that with the camera on Level000 no icon sits under the Back button or the briefing.
 			for (int i = 0; i <= 8; i++)
 			{
-				LevelIcon("Level00" + i, 3f * i, (i % 2) * 2f);
+				LevelIcon("Level00" + i, 3f * i, i % 2);
 			}
-			LevelIcon("Level999", -3f, 2f);
+			LevelIcon("Level999", -3f, 1f);
 			Build.Obj("cameraBoundsTopLeft", null, -3f, 4f);
 			Build.Obj("cameraBoundsBottomRight", null, 24f, -1f);
 		}
