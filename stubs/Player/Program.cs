@@ -28,7 +28,7 @@ namespace Player
 			Scenes.RegisterAll();
 			Engine.Platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 			Engine.Report = Console.WriteLine;
-			Engine.Error = s => Console.WriteLine("error " + s);
+			Engine.Error = s => Console.Error.WriteLine("error " + s);
 			if (!Engine.HasScene(first))
 			{
 				Console.WriteLine("error no scene named " + first);
@@ -60,6 +60,8 @@ namespace Player
 				}
 				Show();
 			}
+			// Unity writes the preferences to disk when the application quits.
+			PlayerPrefs.Save();
 			return 0;
 		}
 
