@@ -204,18 +204,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Int and string values kept in a plain key=value file that the host names.</summary>
+	/// <summary>Int and string values kept in a plain key=value file that the host names; a string's value is quoted.</summary>
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, string> values;
+		static Dictionary<string, object> values;
 
-		static Dictionary<string, string> Values
+		static Dictionary<string, object> Values
 		{
 			get
 			{
 				if (values == null)
 				{
-					values = new Dictionary<string, string>();
+					values = new Dictionary<string, object>();
 					if (File.Exists(Engine.PrefsPath))
 					{
 						foreach (string line in File.ReadAllLines(Engine.PrefsPath))
@@ -223,7 +223,8 @@ namespace UnityEngine
 							int eq = line.IndexOf('=');
 							if (eq > 0)
 							{
-								values[line.Substring(0, eq)] = line.Substring(eq + 1);
+								string v = line.Substring(eq + 1);
+								values[line.Substring(0, eq)] = v.StartsWith("\"") ? v.Trim('"') : int.Parse(v, CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -245,12 +246,12 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue)
 		{
-			return Values.TryGetValue(key, out string s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
+			return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)
 		{
-			Values[key] = value.ToString(CultureInfo.InvariantCulture);
+			Values[key] = value;
 		}
 
 		public static string GetString(string key)
@@ -260,7 +261,7 @@ namespace UnityEngine
 
 		public static string GetString(string key, string defaultValue)
 		{
-			return Values.TryGetValue(key, out string s) ? s : defaultValue;
+			return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		}
 
 		public static void SetString(string key, string value)
@@ -281,9 +282,9 @@ namespace UnityEngine
 		public static void Save()
 		{
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, string> pair in Values)
+			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				lines.Add(pair.Key + "=" + pair.Value);
+				lines.Add(pair.Key + "=" + (pair.Value is int i ? i.ToString(CultureInfo.InvariantCulture) : "\"" + pair.Value + "\""));
 			}
 			File.WriteAllLines(Engine.PrefsPath, lines);
 		}
