@@ -207,11 +207,12 @@ namespace Player
 
 		// ---- Scene helpers (scenes.md §10), placed at world positions ----
 
-		/// <summary>Land under something: a ShadowReceiver trigger tagged Land, its top at -2.75 (UserInput.cs:1506; balloon.cs:314).</summary>
+		/// <summary>Land under something: a ShadowReceiver trigger tagged Land, its top at -2.65, above the sea's -2.7 so that
+		/// a plane or bomb meets the land first (UserInput.cs:1506; balloon.cs:314).</summary>
 		static GameObject GroundAt(float x0, float x1, string name = "ground")
 		{
 			GameObject g = Build.Quad(name, null, (x0 + x1) / 2f, -3.25f, 0f, "Land", Build.Layer("ShadowReceiver"));
-			Build.Box(g, x1 - x0, 1f, 5f, true);
+			Build.Box(g, x1 - x0, 1.2f, 5f, true);
 			return g;
 		}
 
@@ -413,7 +414,7 @@ namespace Player
 			{
 				GameObject tile = Build.Quad("tile" + i, city, -10f + 10f * i, 0f, 0f, "Land", Build.Layer("ShadowReceiver"));
 				MeshCollider mc = tile.AddComponent<MeshCollider>();
-				mc.meshSize = new Vector3(10f, 1f, 5f);
+				mc.meshSize = new Vector3(10f, 1.2f, 5f);
 				mc.convex = true;
 				mc.isTrigger = true;
 			}
@@ -437,16 +438,17 @@ namespace Player
 			for (int i = 0; i < 4; i++)
 			{
 				GameObject piece = Build.Quad("hill" + i, terrain, -30f + 20f * i, -2f);
-				Build.Box(piece, 20f, 1f, 5f);
+				Build.Box(piece, 20f, 1.2f, 5f);
 			}
 			string[] tanks = { "tankA", "tankB", "tankC", "tankD" };
 			for (int i = 0; i < 4; i++)
 			{
 				AddBuilding(tanks[i], null, -115f + 22f * i, -2.4f, true);
 			}
-			for (int i = 0; i < 3; i++)
+			// Six civilian houses, so that losing all of them reaches the 300 penalty that ends the level (MissionControl.cs:313).
+			for (int i = 0; i < 6; i++)
 			{
-				AddBuilding("civilian" + (i + 1), null, -100f + 22f * i, -2.3f, false).gameObject.AddComponent<UnitHealth>();
+				AddBuilding("civilian" + (i + 1), null, -109f + 11f * i, -2.3f, false).gameObject.AddComponent<UnitHealth>();
 			}
 			l.Mission.levelGroup = AddBaron(-60f, 4f);
 		}
