@@ -1127,8 +1127,8 @@ public class UserInput : GlobalData
 						// Yaw keeps turning until it reaches 2 or less, then the plane faces
 						// direction 1 at minimum air speed and the body yaw is reset.
 						if (zeroRotationReset.y > 2) {
-							this.transform.Rotate (100 * Time.deltaTime, 0, 0, Space.World);
-							playerShadow.Rotate (0, 0, 100 * Time.deltaTime, Space.World);
+							this.transform.Rotate (100 * Time.deltaTime, 0, 0);
+							playerShadow.Rotate (0, 0, 100 * Time.deltaTime);
 							if (zeroRotationReset.y < 270) {
 								this.transform.FindChild ("body/plane").Rotate (0, 50 * Time.deltaTime, 0, Space.World);
 							} else {
@@ -1146,8 +1146,8 @@ public class UserInput : GlobalData
 						}
 					} else if (forced_turn == 2) {
 						if (zeroRotationReset.y < 178) {
-							this.transform.Rotate (100 * Time.deltaTime, 0, 0, Space.World);
-							playerShadow.Rotate (0, 0, 100 * Time.deltaTime, Space.World);
+							this.transform.Rotate (100 * Time.deltaTime, 0, 0);
+							playerShadow.Rotate (0, 0, 100 * Time.deltaTime);
 							if (zeroRotationReset.y < 90) {
 								this.transform.FindChild ("body/plane").Rotate (0, 50 * Time.deltaTime, 0, Space.World);
 							} else {
@@ -1185,7 +1185,7 @@ public class UserInput : GlobalData
 				} //end forced_turn and realign z = 0
 				
 				if (realign == true) {
-					this.transform.Rotate (0, 100 * Time.deltaTime, 0, Space.World);
+					this.transform.Rotate (0, 100 * Time.deltaTime, 0);
 				
 					zeroRotationReset = this.transform.rotation.eulerAngles;
 					//fuel to 0 steer left = 180 steer right turns plane around on y / x depending where it aligns
@@ -1315,7 +1315,7 @@ public class UserInput : GlobalData
 	{
 	    if (forced_turn == 1) {
 			if (zeroRotationReset.y > 2) {
-				this.transform.Rotate (100 * Time.deltaTime, 0, 0, Space.World);
+				this.transform.Rotate (100 * Time.deltaTime, 0, 0);
 				if (zeroRotationReset.y < 270) {
 					this.transform.FindChild ("body/plane").Rotate (0, 50 * Time.deltaTime, 0, Space.World);
 				} else {
@@ -1333,7 +1333,7 @@ public class UserInput : GlobalData
 			}
 		} else if (forced_turn == 2) {
 			if (zeroRotationReset.y < 178) {
-				this.transform.Rotate (100 * Time.deltaTime, 0, 0, Space.World);
+				this.transform.Rotate (100 * Time.deltaTime, 0, 0);
 				if (zeroRotationReset.y < 90) {
 					this.transform.FindChild ("body/plane").Rotate (0, 50 * Time.deltaTime, 0, Space.World);
 				} else {
