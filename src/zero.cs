@@ -226,10 +226,6 @@ public class zero : MonoBehaviour
                             // the plane; Start and resetValues detach it.
                             zeroShadow.parent = transform;
                             Destroy(gameObject);
-
-                            // The baron scores here on removal, in addition to the score given at
-                            // death in generateDamage.
-                            GlobalData.processScore(GlobalData.scoreBaron, "baron");
                         }
                         else
                         {
