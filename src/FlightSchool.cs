@@ -198,9 +198,10 @@ public class FlightSchool : GlobalData{
 			currentEvent=1;
 		}
 		
-		// Landing before step 20 means the pilot touched down mid-lesson, so the lesson falls back
-		// to step 1 (take-off); from step 20 on, landing is the goal and is handled below.
-		if(currentEvent<20 && playerObject.GetComponent<UserInput>().playerLanded==true){
+		// Landing after the welcome and before step 20 means the pilot touched down mid-lesson, so
+		// the lesson falls back to step 1 (take-off); from step 20 on, landing is the goal and is
+		// handled below.
+		if(currentEvent>0 && currentEvent<20 && playerObject.GetComponent<UserInput>().playerLanded==true){
 			showAltimeterArrow=false;
 			buttonPressTextureCoords.x = buttonPressPosX;
 			buttonPressTextureCoords.y = buttonPressPosY;

@@ -48,7 +48,8 @@ namespace Player
 			z.planeTypeIsBaron = false;
 			z.hasPropellor = true;
 			z.unitHealth = z.unitHealthMax = bomber ? 200f : 100f;
-			root.AddComponent<MapObject>();
+			// The icon material is set on the prefab: the enemy pools make the icon before MapObject.Start loads it (EnemyAi.cs:525; MapObject.cs:253,282-300).
+			root.AddComponent<MapObject>().materialZero = Resources.Load("UI/minimap/icons/mapIcon_Zero", typeof(Material)) as Material;
 			Build.Quad("shadow", root, 0f, 0f, 0f, null, Build.Layer("ShadowLayer"));
 			GameObject body = Build.Obj("body", root);
 			GameObject plane = Build.Obj("plane", body);

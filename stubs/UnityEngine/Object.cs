@@ -110,7 +110,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		public bool activeSelf { get; internal set; } = true;
 		internal bool isAsset;
-		internal bool awoken;
 		public string tag = "Untagged";
 		public int layer;
 
