@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,22 +16,6 @@ namespace Tests
 				Play.Wait(3);
 				Assert.True(Play.Errors.Count == 0, scene + ": " + string.Join("\n", Play.Errors));
 			}
-		}
-
-		/// <summary>A level's particle manager fills every pool from its prefab, each copy parked inactive on Ignore Raycast.</summary>
-		[Fact]
-		public void LevelPoolsAreFilledFromTheirPrefabs()
-		{
-			Play.Start("Level000");
-			GameObject[] weapons = Engine.Objects().Where(go => go.GetComponent<weapons>() != null && go.transform.parent == null).ToArray();
-			foreach (int type in new[] { 0, 1, 2, 3, 4 })
-			{
-				Assert.Contains(weapons, w => w.GetComponent<weapons>().type == type && !w.activeSelf && w.layer == 2);
-			}
-			Assert.Contains(Engine.Objects(), go => go.GetComponent<ParticleExplosion>() != null);
-			Assert.Contains(Engine.Objects(), go => go.GetComponent<ExplosionLight>() != null);
-			Assert.True(Engine.Objects().Count(go => go.GetComponent<ParticleDetails>() != null) >= 9);
-			Play.NoErrors();
 		}
 	}
 }

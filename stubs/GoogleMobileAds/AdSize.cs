@@ -20,10 +20,5 @@ namespace GoogleMobileAds.Api
 			Width = width;
 			Height = height;
 		}
-
-		public override string ToString()
-		{
-			return Width + "x" + Height;
-		}
 	}
 }

@@ -5,11 +5,6 @@ namespace UnityEngine
 {
 	public enum PrimitiveType
 	{
-		Sphere = 0,
-		Capsule = 1,
-		Cylinder = 2,
-		Cube = 3,
-		Plane = 4,
 		Quad = 5
 	}
 
@@ -17,8 +12,7 @@ namespace UnityEngine
 	public enum DepthTextureMode
 	{
 		None = 0,
-		Depth = 1,
-		DepthNormals = 2
+		Depth = 1
 	}
 
 	public class Texture : Object
@@ -69,13 +63,8 @@ namespace UnityEngine
 	{
 	}
 
-	public class Mesh : Object
-	{
-	}
-
 	public class MeshFilter : Component
 	{
-		public Mesh mesh;
 	}
 
 	public class Renderer : Component
@@ -120,11 +109,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Bounds bounds
-		{
-			get { return new Bounds(transform.position, transform.lossyScale); }
-		}
-
 		internal override Component CloneFor(GameObject owner)
 		{
 			Renderer r = (Renderer)base.CloneFor(owner);
@@ -137,32 +121,16 @@ namespace UnityEngine
 	{
 	}
 
-	public class SpriteRenderer : Renderer
-	{
-	}
-
 	public class Light : Behaviour
 	{
 		public float intensity = 1f;
 		public float range = 10f;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10f;
 		public float startSpeed = 5f;
-		public bool isPlaying = true;
-
-		public void Play()
-		{
-			isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
 	}
 
 	public class AudioSource : Behaviour
@@ -183,16 +151,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Stop()
-		{
-			isPlaying = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
-		}
-
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			if (!mute && enabled && gameObject.activeInHierarchy)
@@ -210,7 +168,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public float depth;
 		public DepthTextureMode depthTextureMode;
 
@@ -274,8 +231,6 @@ namespace UnityEngine.Rendering
 	public enum ShadowCastingMode
 	{
 		Off = 0,
-		On = 1,
-		TwoSided = 2,
-		ShadowsOnly = 3
+		On = 1
 	}
 }

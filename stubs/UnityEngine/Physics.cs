@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		Force = 0,
 		Impulse = 1,
-		VelocityChange = 2,
 		Acceleration = 5
 	}
 
@@ -174,11 +173,6 @@ namespace UnityEngine
 		{
 			get { return collider.gameObject; }
 		}
-
-		public Transform transform
-		{
-			get { return collider.transform; }
-		}
 	}
 
 	public struct RaycastHit
@@ -187,16 +181,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform
-		{
-			get { return collider == null ? null : collider.transform; }
-		}
-
-		public Rigidbody rigidbody
-		{
-			get { return collider == null ? null : collider.attachedRigidbody; }
-		}
 	}
 
 	public struct LayerMask
@@ -206,12 +190,6 @@ namespace UnityEngine
 		public int value
 		{
 			get { return mask; }
-			set { mask = value; }
-		}
-
-		public static implicit operator int(LayerMask m)
-		{
-			return m.mask;
 		}
 
 		public static implicit operator LayerMask(int i)
@@ -240,19 +218,6 @@ namespace UnityEngine
 				}
 			}
 			return layers.TryGetValue(layerName, out int layer) ? layer : -1;
-		}
-
-		public static string LayerToName(int layer)
-		{
-			NameToLayer(string.Empty);
-			foreach (KeyValuePair<string, int> pair in layers)
-			{
-				if (pair.Value == layer)
-				{
-					return pair.Key;
-				}
-			}
-			return string.Empty;
 		}
 	}
 
@@ -419,16 +384,6 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		}
 
 		/// <summary>The nearest box along the ray on the masked layers, triggers included.</summary>

@@ -8,10 +8,6 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13
@@ -20,7 +16,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
@@ -29,8 +24,7 @@ namespace UnityEngine
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
+		Ended = 3
 	}
 
 	public static class Time
@@ -177,11 +171,6 @@ namespace UnityEngine
 			get { return Engine.Reachability; }
 		}
 
-		public static string loadedLevelName
-		{
-			get { return Engine.LoadedScene; }
-		}
-
 		/// <summary>Takes effect after the current frame: the loaded scenes go and the named one is built.</summary>
 		public static void LoadLevel(string name)
 		{
@@ -254,29 +243,9 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
-		}
-
-		public static string GetString(string key, string defaultValue)
-		{
-			return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		}
-
-		public static void SetString(string key, string value)
-		{
-			Values[key] = value;
-		}
-
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
 		}
 
 		public static void Save()
@@ -312,11 +281,6 @@ namespace UnityEngine
 				}
 			}
 			return found != null && systemTypeInstance.IsInstanceOfType(found) ? found : null;
-		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return (T)Load(path, typeof(T));
 		}
 
 		static Object FromFile(string path)
