@@ -30,18 +30,6 @@ namespace Tests
 			return Engine.Objects().Where(o => o.name == prefab + "(Clone)").ToArray();
 		}
 
-		/// <summary>Holds the joystick until the plane leaves the deck, climbs on a second, then lets go.</summary>
-		static UserInput TakeOff()
-		{
-			UserInput plane = Play.Get<UserInput>("Player");
-			Input.SetMouse(150f, 150f, true);
-			Assert.True(Play.Until(() => !plane.playerLanded, 10f));
-			Play.Wait(1f);
-			Input.SetMouse(150f, 150f, false);
-			Play.Wait(0.5f);
-			return plane;
-		}
-
 		/// <summary>Runs frames and notes the time of each bullet fired: a shot gives its pooled bullet a new uniqueId.</summary>
 		static List<float> Shots(float seconds, System.Func<bool> during = null)
 		{
@@ -114,7 +102,7 @@ namespace Tests
 		public void HeldFireShootsEnemyPlaneOncePerBulletAndSplashesTheSea()
 		{
 			StartLevel("Level006");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Play.Wait(3f);
 			GameObject enemy = (GameObject)Object.Instantiate(Resources.Load("Objects/fokkerdr7"));
 			enemy.GetComponent<zero>().enabled = false;
@@ -146,7 +134,7 @@ namespace Tests
 			Input.SetMouse(FireX, FireY, true);
 			Assert.Empty(Shots(1f));
 			Input.SetMouse(FireX, FireY, false);
-			TakeOff();
+			Play.TakeOff();
 			Input.SetMouse(FireX, FireY, true);
 			float[] t = Shots(2.5f).ToArray();
 			Assert.Equal(8, t.Length);
@@ -171,7 +159,7 @@ namespace Tests
 		public void PayloadAreaDropsTwelveBombsHidingPylonsAndTheyMeetTheSea()
 		{
 			StartLevel("Level006");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Renderer[] pylons = Enumerable.Range(1, 6).Select(i => plane.transform.Find("body/plane/bomb" + i).GetComponent<Renderer>()).ToArray();
 			Input.SetMouse(BombX, BombY, true);
 			var drops = new List<float>();
@@ -261,7 +249,7 @@ namespace Tests
 		public void EnemyBulletsAndFlakDamageOnceEachSmokeGrowsByBandsAndBarFollows()
 		{
 			StartLevel("Level006");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Play.Wait(3f);
 			ParticleSystem white = plane.transform.Find("body/ParticlesPlayerWhiteSmoke").GetComponent<ParticleSystem>();
 			ParticleSystem black = plane.transform.Find("body/ParticlesPlayerBlackSmoke").GetComponent<ParticleSystem>();
@@ -304,7 +292,7 @@ namespace Tests
 		public void ShotDownPlaneRollsIntoSeaThenLosesALifeAndIsBackOnDeck()
 		{
 			StartLevel("Level006");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Vector3 start = new Vector3(183f, -1.875f, 0f);
 			Play.Wait(3f);
 			Assert.Equal(new[] { true, true, false, false }, Parked());
@@ -341,7 +329,7 @@ namespace Tests
 		public void LastLifeCrashOnLandExplodesEndsGameAndSavesScoreWithoutStars()
 		{
 			StartLevel("Level006");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			GlobalData.playerLives = 1;
 			GlobalData.playerScore = 400;
 			// Over the city ground (x 107-137), the stick pushes the nose down to a 25-degree dive.

@@ -48,18 +48,6 @@ namespace Tests
 			return z;
 		}
 
-		/// <summary>Holds the joystick until the plane leaves the deck and climbs a second, then lets go; it flies on towards -x.</summary>
-		static UserInput TakeOff()
-		{
-			UserInput plane = Play.Get<UserInput>("Player");
-			Input.SetMouse(150f, 150f, true);
-			Assert.True(Play.Until(() => !plane.playerLanded, 10f));
-			Play.Wait(1f);
-			Input.SetMouse(150f, 150f, false);
-			Play.Wait(0.5f);
-			return plane;
-		}
-
 		/// <summary>Runs frames, calling back after each frame and with each pooled bullet or flak shell fired in it (a shot gives it a
 		/// new uniqueId).</summary>
 		static void Shots(float seconds, System.Action<weapons> fired, System.Action frame = null)
@@ -256,7 +244,7 @@ namespace Tests
 			Assert.Equal(98, ai.levelTotalBomberArray[3]);
 
 			StartLevel("Level004");
-			TakeOff();
+			Play.TakeOff();
 			zero baron = Play.Get<MissionControl>("LevelGameData").levelGroup.GetComponent<zero>();
 			Assert.True(Play.Until(() => baron.gameObject.activeInHierarchy, 10f));
 			baron.generateDamage(1000f, 6f, GlobalData.playerObject.transform);
@@ -320,7 +308,7 @@ namespace Tests
 		public void ZeppelinFiresAtThePlayerNearByAndScores150WhenShotDown()
 		{
 			StartLevel("Level002");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			zeppelin z = Engine.Objects().Select(o => o.GetComponent<zeppelin>()).First(c => c != null);
 			z.transform.position = plane.transform.position + new Vector3(-25f, 0f, 0f);
 			int shots = 0;
@@ -356,7 +344,7 @@ namespace Tests
 			Engine.Step();
 			Engine.Step();
 			Assert.True(f.crashPlane);
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Play.Wait(3f);
 			plane.transform.position = new Vector3(-100f, 1.5f, 0f);
 			Building[] bunkers = { Play.Get<Building>("bunkerA"), Play.Get<Building>("bunkerB") };
@@ -493,7 +481,7 @@ namespace Tests
 		public void FlakGunsAndBalloonFireFusedFlakAtThePlaneInRangeAndTheBalloonScores50()
 		{
 			StartLevel("Level002");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Play.Wait(3f);
 			plane.transform.position = new Vector3(-120f, 1.5f, 0f);
 			balloon b = Engine.Objects().Where(o => o.name == "balloon").Select(o => o.GetComponent<balloon>()).OrderBy(c => Mathf.Abs(c.transform.position.x + 133f)).First();
@@ -533,7 +521,7 @@ namespace Tests
 		public void SearchlightSweepsBetweenItsPointsWhileThePlaneIsInItsBand()
 		{
 			StartLevel("Level001");
-			UserInput plane = TakeOff();
+			UserInput plane = Play.TakeOff();
 			Transform light = Play.Obj("searchLight").transform;
 			Assert.Equal(90f, light.eulerAngles.z, 1);
 			Play.Wait(3f);

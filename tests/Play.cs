@@ -106,5 +106,17 @@ namespace Tests
 		{
 			Assert.True(Errors.Count == 0, string.Join("\n", Errors));
 		}
+
+		/// <summary>Holds the joystick until the plane leaves the deck, climbs a second, then lets go; it flies on towards -x.</summary>
+		public static UserInput TakeOff()
+		{
+			UserInput plane = Get<UserInput>("Player");
+			Input.SetMouse(150f, 150f, true);
+			Assert.True(Until(() => !plane.playerLanded, 10f));
+			Wait(1f);
+			Input.SetMouse(150f, 150f, false);
+			Wait(0.5f);
+			return plane;
+		}
 	}
 }
