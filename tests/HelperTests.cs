@@ -18,7 +18,7 @@ namespace Tests
 		public void MinimapBarShowsInFlightWithIconsAtOneTwentiethAndAlertsBlinkOnTheirSide()
 		{
 			StartLevel("Level003");
-			Assert.False(Play.Draws("DrawTexture").Any(d => d.Texture == "mapRenderTexture"));
+			Assert.DoesNotContain(Play.Draws("DrawTexture"), d => d.Texture == "mapRenderTexture");
 			TakeOff();
 			Assert.Contains(Play.Draws("DrawTexture"), d => d.Texture == "mapRenderTexture" && d.Rect.Equals(new Rect(384f, 72f, 512f, 72f)));
 			Assert.Contains(Play.Draws("DrawTexture"), d => d.Texture == "mapFrame");

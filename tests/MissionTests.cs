@@ -153,7 +153,7 @@ namespace Tests
 			GlobalData.processScore(700, "bomber");
 			Play.Wait(0.1f);
 			Assert.True(Play.Shows("Level Complete."));
-			Assert.Empty(Play.Draws("DrawTexture").Where(d => d.Texture == "starGold"));
+			Assert.DoesNotContain(Play.Draws("DrawTexture"), d => d.Texture == "starGold");
 			PlayerPrefs.Reload();
 			Assert.Equal(700, PlayerPrefs.GetInt("Level003Score"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Level003Stars"));

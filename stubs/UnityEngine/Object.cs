@@ -156,12 +156,9 @@ namespace UnityEngine
 			Component c = AddComponentInternal(type);
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				if (GetComponent(rc.m_Type0) == null)
 				{
-					if (need != null && GetComponent(need) == null)
-					{
-						AddComponent(need);
-					}
+					AddComponent(rc.m_Type0);
 				}
 			}
 			Engine.OnComponentAdded(c);
@@ -335,8 +332,6 @@ namespace UnityEngine
 	public sealed class RequireComponent : Attribute
 	{
 		public Type m_Type0;
-		public Type m_Type1;
-		public Type m_Type2;
 
 		public RequireComponent(Type requiredComponent)
 		{

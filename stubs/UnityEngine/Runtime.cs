@@ -34,15 +34,11 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
-		public static float unscaledTime { get; private set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
 			deltaTime = Step * timeScale;
 			time += deltaTime;
-			unscaledTime += Step;
-			frameCount++;
 		}
 
 		internal static void Reset()
@@ -50,8 +46,6 @@ namespace UnityEngine
 			timeScale = 1f;
 			time = 0f;
 			deltaTime = 0f;
-			unscaledTime = 0f;
-			frameCount = 0;
 		}
 	}
 
