@@ -12,8 +12,8 @@ namespace Tests
 			string[] scenes = { "IntroPage", "LevelLoader", "MainGameMenu", "LevelSelect", "Level000", "Level001", "Level002", "Level003", "Level004", "Level005", "Level006", "Level007", "Level008", "LevelSchool" };
 			foreach (string scene in scenes)
 			{
-				// As GlobalData.loadLeveL names the scene before LevelLoader loads it.
-				GlobalData.CurrenLevelString = scene;
+				// As GlobalData.loadLeveL names a level before LevelLoader loads it; the loader itself goes on to the menu.
+				GlobalData.CurrenLevelString = scene.StartsWith("Level0") || scene == "LevelSchool" ? scene : "MainGameMenu";
 				Play.Start(scene);
 				Play.Wait(3);
 				Assert.True(Play.Errors.Count == 0, scene + ": " + string.Join("\n", Play.Errors));
