@@ -356,7 +356,7 @@ namespace UnityEngine
 			}
 			if (!asset)
 			{
-				Engine.OnInstantiated(root);
+				Engine.OnActivated(root);
 			}
 			return root;
 		}

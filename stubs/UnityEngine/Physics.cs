@@ -233,26 +233,6 @@ namespace UnityEngine
 			touching = new HashSet<(Collider, Collider)>();
 		}
 
-		static List<Collider> Colliders()
-		{
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.objects)
-			{
-				if (go.destroyed || !go.activeInHierarchy)
-				{
-					continue;
-				}
-				foreach (Component c in go.components)
-				{
-					if (c is Collider col && col.enabled && !col.destroyed)
-					{
-						list.Add(col);
-					}
-				}
-			}
-			return list;
-		}
-
 		/// <summary>Moves the bodies, then sends trigger and collision messages for boxes that began or ended overlapping.</summary>
 		internal static void Simulate(float dt)
 		{
@@ -272,7 +252,7 @@ namespace UnityEngine
 					go.transform.position += rb.velocity * dt;
 				}
 			}
-			List<Collider> cols = Colliders();
+			List<Collider> cols = Engine.Live<Collider>(col => col.enabled);
 			Bounds[] boxes = new Bounds[cols.Count];
 			Rigidbody[] bodies = new Rigidbody[cols.Count];
 			for (int i = 0; i < cols.Count; i++)
@@ -392,7 +372,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			Ray ray = new Ray(origin, direction);
 			float best = float.PositiveInfinity;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in Engine.Live<Collider>(col => col.enabled))
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 				{

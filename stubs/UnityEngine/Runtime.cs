@@ -131,10 +131,6 @@ namespace UnityEngine
 			lastTouches = new List<Vector2>(hostTouches);
 		}
 
-		internal static void EndFrame()
-		{
-		}
-
 		internal static void Reset()
 		{
 			mouse = Vector3.zero;

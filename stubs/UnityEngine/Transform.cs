@@ -52,8 +52,7 @@ namespace UnityEngine
 				Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
 				localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
-			bool wasActive = gameObject.activeSelf;
-			if (wasActive && gameObject.activeInHierarchy)
+			if (gameObject.activeInHierarchy)
 			{
 				Engine.OnActivated(gameObject);
 			}
