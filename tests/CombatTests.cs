@@ -10,12 +10,7 @@ namespace Tests
 		/// <summary>A fresh level with its own mission logic, full health and fuel.</summary>
 		static void StartLevel(string level)
 		{
-			GlobalData.CurrenLevelString = level;
-			GlobalData.Platform = "Windows";
-			GlobalData.playerHealth = 100f;
-			GlobalData.playerFuel = 100f;
-			GlobalData.audioState = true;
-			Play.Start(level);
+			Play.StartLevel(level);
 			Play.Wait(0.5f);
 		}
 

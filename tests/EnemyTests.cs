@@ -20,17 +20,7 @@ namespace Tests
 		/// <summary>A fresh scene run with the named level's own logic and spawner row, a whole player and a running game.</summary>
 		static void StartLevel(string scene, string level = null)
 		{
-			GlobalData.CurrenLevelString = level ?? scene;
-			GlobalData.Platform = "Windows";
-			GlobalData.playerHealth = 100f;
-			GlobalData.playerFuel = 100f;
-			GlobalData.playerLives = 3;
-			GlobalData.playerIsAlive = true;
-			GlobalData.gameOver = false;
-			GlobalData.levelComplete = false;
-			GlobalData.gameComplete = false;
-			GlobalData.levelState = null;
-			Play.Start(scene);
+			Play.StartLevel(scene, level);
 			Play.Wait(0.5f);
 		}
 

@@ -11,15 +11,7 @@ namespace Tests
 		/// the intro page comes first, as it is what tells the game it runs on Android.</summary>
 		static UserInput Level(string name, bool phone = false)
 		{
-			GlobalData.CurrenLevelString = name;
-			GlobalData.Platform = "Windows";
-			GlobalData.levelState = "";
-			GlobalData.audioState = true;
-			GlobalData.playerHealth = 100f;
-			GlobalData.playerFuel = 100f;
-			GlobalData.playerScore = 0;
-			GlobalData.carrierDestroyed = false;
-			Play.Start(phone ? null : name);
+			Play.StartLevel(phone ? null : name, name);
 			if (phone)
 			{
 				Engine.Platform = RuntimePlatform.Android;

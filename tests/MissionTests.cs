@@ -19,13 +19,7 @@ namespace Tests
 		/// <summary>A level as LevelLoader starts it (its name in CurrenLevelString), with fresh health and fuel, the sound on or off.</summary>
 		internal static void StartLevel(string level, bool audio = true)
 		{
-			GlobalData.CurrenLevelString = level;
-			GlobalData.levelState = "new";
-			GlobalData.playerHealth = 100f;
-			GlobalData.playerFuel = 100f;
-			GlobalData.gameComplete = false;
-			GlobalData.audioState = audio;
-			Play.Start(level);
+			Play.StartLevel(level, null, audio);
 		}
 
 		/// <summary>Holds the stick forward until the plane leaves the deck, then lets it fly on until clear of the carrier.</summary>

@@ -33,6 +33,25 @@ namespace Tests
 			}
 		}
 
+		/// <summary>A level as LevelLoader starts it after the menus: its name in CurrenLevelString (the scene's own unless
+		/// given) and a fresh run's state (a whole plane, three lives, no game over), the sound on or off. A null scene
+		/// leaves the loading to the caller.</summary>
+		public static void StartLevel(string scene, string level = null, bool audio = true)
+		{
+			GlobalData.CurrenLevelString = level ?? scene;
+			GlobalData.Platform = "Windows";
+			GlobalData.levelState = null;
+			GlobalData.audioState = audio;
+			GlobalData.playerHealth = 100f;
+			GlobalData.playerFuel = 100f;
+			GlobalData.playerLives = 3;
+			GlobalData.playerIsAlive = true;
+			GlobalData.gameOver = false;
+			GlobalData.levelComplete = false;
+			GlobalData.gameComplete = false;
+			Start(scene);
+		}
+
 		public static readonly List<string> Errors = new List<string>();
 
 		public static void Wait(float seconds)
