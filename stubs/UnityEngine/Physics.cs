@@ -329,35 +329,36 @@ namespace UnityEngine
 
 		static void Collide(Collider a, Collider b, string message)
 		{
-			Vector3 va = a.attachedRigidbody == null ? Vector3.zero : a.attachedRigidbody.velocity;
-			Vector3 vb = b.attachedRigidbody == null ? Vector3.zero : b.attachedRigidbody.velocity;
 			Bounds ba = a.bounds, bb = b.bounds;
 			Vector3 point = (ba.ClosestPoint(bb.center) + bb.ClosestPoint(ba.center)) * 0.5f;
-			Collision forA = new Collision
+			// Both sides are measured before either hears of it, as a script may change a velocity.
+			Collision forA = Contact(a, b, ba.center - bb.center, point);
+			Collision forB = Contact(b, a, bb.center - ba.center, point);
+			Deliver(a, forA, message);
+			Deliver(b, forB, message);
+		}
+
+		/// <summary>What one side is told of the other.</summary>
+		static Collision Contact(Collider self, Collider other, Vector3 away, Vector3 point)
+		{
+			Rigidbody mine = self.attachedRigidbody, theirs = other.attachedRigidbody;
+			return new Collision
 			{
-				collider = b,
-				rigidbody = b.attachedRigidbody,
-				relativeVelocity = vb - va,
-				contacts = new[] { new ContactPoint { point = point, normal = (ba.center - bb.center).normalized, thisCollider = a, otherCollider = b } }
+				collider = other,
+				rigidbody = theirs,
+				relativeVelocity = (theirs == null ? Vector3.zero : theirs.velocity) - (mine == null ? Vector3.zero : mine.velocity),
+				contacts = new[] { new ContactPoint { point = point, normal = away.normalized, thisCollider = self, otherCollider = other } }
 			};
-			Collision forB = new Collision
+		}
+
+		/// <summary>To the collider's object, and to its Rigidbody's object when that is another.</summary>
+		static void Deliver(Collider self, Collision collision, string message)
+		{
+			Engine.SendToObject(self.gameObject, message, collision);
+			Rigidbody body = self.attachedRigidbody;
+			if (body != null && body.gameObject != self.gameObject)
 			{
-				collider = a,
-				rigidbody = a.attachedRigidbody,
-				relativeVelocity = va - vb,
-				contacts = new[] { new ContactPoint { point = point, normal = (bb.center - ba.center).normalized, thisCollider = b, otherCollider = a } }
-			};
-			Engine.SendToObject(a.gameObject, message, forA);
-			Rigidbody ra = a.attachedRigidbody;
-			if (ra != null && ra.gameObject != a.gameObject)
-			{
-				Engine.SendToObject(ra.gameObject, message, forA);
-			}
-			Engine.SendToObject(b.gameObject, message, forB);
-			Rigidbody rb = b.attachedRigidbody;
-			if (rb != null && rb.gameObject != b.gameObject)
-			{
-				Engine.SendToObject(rb.gameObject, message, forB);
+				Engine.SendToObject(body.gameObject, message, collision);
 			}
 		}
 
