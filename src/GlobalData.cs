@@ -499,7 +499,7 @@ public class GlobalData : MonoBehaviour
 
 		// 125.4 seconds reads "02:05".
 		levelTimerMinutes=""+ Mathf.Floor(levelTimer/60).ToString("00");
-		levelTimerSeconds=""+(levelTimer%60).ToString("00");
+		levelTimerSeconds=""+ Mathf.Floor(levelTimer%60).ToString("00");
 
 		levelTimerText=levelTimerMinutes+":"+levelTimerSeconds;
 

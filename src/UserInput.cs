@@ -1371,7 +1371,7 @@ public class UserInput : GlobalData
 		
 		zeroRotationReset = this.transform.rotation.eulerAngles;
 		if (zeroRotationReset.z < 120) {
-			this.transform.Rotate (0, 0, 10 * Time.deltaTime, Space.World); //simulate on its back has lost control spin on spiral dive
+			this.transform.Rotate (0, 0, 10 * Time.deltaTime, Space.Self); //simulate on its back has lost control spin on spiral dive
 		}
 		
 		this.transform.position += this.transform.up * speed.x * Time.deltaTime; 

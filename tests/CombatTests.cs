@@ -282,7 +282,8 @@ namespace Tests
 		}
 
 		/// <summary>Shot to no health, the plane rolls and spins down into the sea and splashes; 5 s later a life is taken,
-		/// one parked plane fewer shows and the plane is back on the deck, mended.</summary>
+		/// one parked plane fewer shows and the plane is back on the deck, mended. Shot down again flying toward +x, it dives
+		/// in just the same way.</summary>
 		[Fact]
 		public void ShotDownPlaneRollsIntoSeaThenLosesALifeAndIsBackOnDeck()
 		{
@@ -315,6 +316,18 @@ namespace Tests
 			Assert.Equal(start.x, plane.transform.position.x, 1);
 			Assert.Equal(100f, GlobalData.playerHealth);
 			Assert.False(GlobalData.gameOver);
+			Play.TakeOff();
+			// A held pull loops it round onto the other heading.
+			Play.Hold(100f, Screen.height - 100f, 2.6f);
+			Assert.True(Play.Until(() => plane.player_direction == -1, 5f));
+			while (GlobalData.playerHealth > 0f)
+			{
+				ShootAt(plane, 0);
+			}
+			height = plane.transform.position.y;
+			Assert.True(Play.Until(() => plane.transform.eulerAngles.z >= 120f, 4f));
+			Assert.True(plane.transform.position.y < height);
+			Assert.True(Play.Until(() => GlobalData.playerLives == 1, 40f));
 			Play.NoErrors();
 		}
 

@@ -267,24 +267,28 @@ namespace Tests
 		}
 
 		[Fact]
-		public void HazardPushesFadesAndReturnsAndThePadStretchesWithItsUpwardSpeed()
+		public void HazardPushesFadesAndReturnsAndTheModelStretchesWithTheBallsUpwardSpeed()
 		{
 			Rigidbody ball = Ball(false, 5f).GetComponent<Rigidbody>();
 			GameObject hazard = Play.Obj("hazard");
-			Rigidbody pad = Play.Get<Rigidbody>("bouncyPad/bouncyPadBody");
-			pad.velocity = new Vector3(0f, 6f, 0f);
+			Transform model = Play.Obj("ballModel").transform;
 			Assert.True(Play.Until(() => GlobalData.playerHealth == 90f, 1f));
 			Assert.NotEqual(2.5f, ball.velocity.x);
 			Assert.False(hazard.GetComponent<Collider>().enabled);
+			// Hit on the way down, the model keeps its shape.
+			Assert.Equal(Vector3.one, model.localScale);
 			Play.Wait(1.05f);
 			Assert.False(hazard.GetComponent<Renderer>().enabled);
-			Assert.True(Play.Until(() => Play.Obj("bouncyPad").transform.localScale.y == 1.1f, 3f));
-			pad.velocity = new Vector3(0f, 0.4f, 0f);
-			Play.Wait(0.1f);
-			Assert.Equal(Vector3.one, Play.Obj("bouncyPad").transform.localScale);
 			Assert.True(Play.Until(() => hazard.GetComponent<Renderer>().enabled, 5f));
 			// Faded back in, it hurts again.
+			// Hit on the way up this time, the ball stretches the model it sits under by its upward speed, until that is gone.
 			Assert.True(Play.Until(() => GlobalData.playerHealth == 80f, 2f));
+			float up = ball.velocity.y;
+			Assert.True(up > 0.5f);
+			Engine.Step();
+			Assert.Equal(0.5f + up / 10f, model.localScale.y, 0.001f);
+			Assert.True(Play.Until(() => model.localScale == Vector3.one, 3f));
+			Assert.True(ball.velocity.y <= 0.5f);
 			Assert.All(Play.Errors, e => Assert.Contains("GlobalData.processPlayerHealth", e));
 		}
 

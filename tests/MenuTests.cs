@@ -340,6 +340,10 @@ namespace Tests
 			GlobalData.processScore(100, "fighter");
 			Play.Wait(0.1f);
 			Assert.True(Play.Shows("score: 100"));
+			// The seconds are floored as the minutes are: never ":60".
+			GlobalData.levelTimer = 59.7f;
+			Engine.Step();
+			Assert.True(Play.Shows("time: 00:59"));
 			GlobalData.levelTimer = 125.4f;
 			Engine.Step();
 			Assert.True(Play.Shows("time: 02:05"));

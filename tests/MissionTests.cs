@@ -337,6 +337,12 @@ namespace Tests
 			Input.SetMouse(0f, 0f, false);
 		}
 
+		/// <summary>The school's EnemyAi throws once as it starts, at the name's last letter (EnemyAi.cs:174-175), and nothing after.</summary>
+		public static void OnlyTheLoadError()
+		{
+			Assert.Contains("EnemyAi.Start", Assert.Single(Play.Errors));
+		}
+
 		static bool Highlight(float guiY)
 		{
 			return Play.Draws("DrawTexture").Any(d => d.Texture == "buttonPress" && Mathf.Abs(d.Rect.y - guiY) < 1f);
@@ -377,14 +383,17 @@ namespace Tests
 			Until(12, 10f);
 			Play.Wait(3.1f);
 			Assert.Contains(Play.Draws("DrawTextureWithTexCoords"), d => d.Texture == "arrow" && d.Text == new Rect(0f, 0f, 1f, 1f).ToString());
-			// The bomber waits ahead; the gun hits it, and its kill throws at zero.cs:1722 as the scene has no EnemyAi.
+			// The bomber waits ahead; the gun hits it, and shot down it scores 200 once.
 			Until(14, 20f);
 			zero bomber = School.fighterStart.GetComponent<zero>();
 			Assert.True(bomber.gameObject.activeSelf);
 			Assert.Equal(At.x - 6f, bomber.transform.position.x, 1);
 			Play.Hold(1200f, 450f, 1f);
 			Assert.True(bomber.unitHealth < 200f);
-			Assert.Throws<System.NullReferenceException>(() => bomber.generateDamage(bomber.unitHealth, 99f, Play.Obj("Player").transform));
+			int score = GlobalData.playerScore;
+			bomber.generateDamage(bomber.unitHealth, 99f, Play.Obj("Player").transform);
+			bomber.generateDamage(10f, 99f, Play.Obj("Player").transform);
+			Assert.Equal(score + 200, GlobalData.playerScore);
 			Until(16, 10f);
 			PlayerPrefs.Reload();
 			Assert.Equal(2, PlayerPrefs.GetInt("LevelSchoolStars"));
@@ -403,7 +412,7 @@ namespace Tests
 			PlayerPrefs.Reload();
 			Assert.Equal(3, PlayerPrefs.GetInt("LevelSchoolStars"));
 			Assert.True(Play.Until(() => Engine.LoadedScene == "MainGameMenu", 5f));
-			Assert.All(Play.Errors, e => Assert.Contains("zero.generateDamage", e));
+			OnlyTheLoadError();
 		}
 
 		[Fact]
@@ -429,7 +438,7 @@ namespace Tests
 			Play.Wait(2.1f);
 			Assert.True(Plane.playerLanded);
 			Assert.True(Play.Shows("Push the joystick to the left to accelarate the plane."));
-			Play.NoErrors();
+			OnlyTheLoadError();
 		}
 	}
 }

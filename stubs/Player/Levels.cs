@@ -79,8 +79,10 @@ namespace Player
 				l.Mission.scoreDamageStar = 50;
 				l.Mission.currentEvent = 0;
 				l.Data.AddComponent<MissionText>();
-				l.Enemies = l.Data.AddComponent<EnemyAi>();
 			}
+			// LevelSchool's too: a shot bomber counts itself off there (zero.cs:1718). Its Start throws at the name's last
+			// letter (EnemyAi.cs:174-175), which leaves nothing to spawn.
+			l.Enemies = l.Data.AddComponent<EnemyAi>();
 			float px = d.CarrierX + 3f;
 			l.Plane = MakePlayer(d.PlaneType, px);
 			l.Carrier = MakeCarrier(d.CarrierX, d.PlaneType);
@@ -92,7 +94,10 @@ namespace Player
 			cam.AddComponent<EnableCameraDepthInForward>();
 			GameObject listener = Build.Obj("AudioListener", null, px, -1.875f, -5f);
 			listener.AddComponent<AudioListener>();
-			listener.AddComponent<AudioSource>().loop = true;
+			// The engine loop (audioTest.cs:50-58), a blank placeholder clip.
+			AudioSource engine = listener.AddComponent<AudioSource>();
+			engine.clip = Resources.Load("Audio/playerEngine") as AudioClip;
+			engine.loop = true;
 			listener.AddComponent<audioTest>();
 			Build.Obj("AudioListenerAdditional").AddComponent<AudioSource>();
 			// The sea: its top at -2.7, spanning both markers by 30 (zero.cs:97; weapons.cs:79).
