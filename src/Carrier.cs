@@ -148,6 +148,7 @@ public class Carrier : MonoBehaviour {
 		// Hits are ignored once health is not above zero, when uniqueId repeats, or when the
 		// player is dead.
 		if ( unitHealth > 0 && oldUniqueId != uniqueId && GlobalData.playerHealth > 0) {
+			oldUniqueId = uniqueId;
 			unitHealth = unitHealth - damage;
 		}
 	}

@@ -249,7 +249,7 @@ public class EnemyAi : MonoBehaviour {
 				fighterArray[currentZeroCounter].GetComponent<zero>().type = "fighter";
 				fighterArray[currentZeroCounter].GetComponent<zero>().zero_direction = direction;
 				fighterArray[currentZeroCounter].GetComponent<zero>().active = true;
-				fighterArray[currentZeroCounter].GetComponent<zero>().levelHasMountains = true;
+				fighterArray[currentZeroCounter].GetComponent<zero>().levelHasMountains = levelHasMountains;
 				// Fighters appear 20 units to either side of the player, only taking y and z from
 				// the start marker.
 				origin.x = GlobalData.playerObject.transform.position.x + (direction*20);
@@ -297,7 +297,7 @@ public class EnemyAi : MonoBehaviour {
 				bomberArray[currentBomberCounter].GetComponent<zero>().type = "torpedobomber";
 				bomberArray[currentBomberCounter].GetComponent<zero>().zero_direction = direction;
 				bomberArray[currentBomberCounter].GetComponent<zero>().active = true;
-				bomberArray[currentBomberCounter].GetComponent<zero>().levelHasMountains = true;
+				bomberArray[currentBomberCounter].GetComponent<zero>().levelHasMountains = levelHasMountains;
 				bomberArray[currentBomberCounter].transform.position = origin;
 				bomberArray[currentBomberCounter].GetComponent<zero>().resetValues();
 				bomberArray[currentBomberCounter].SetActive(true);
@@ -350,7 +350,7 @@ public class EnemyAi : MonoBehaviour {
 				bomberArray[currentBomberCounter].GetComponent<zero>().type = "bomber";
 				bomberArray[currentBomberCounter].GetComponent<zero>().zero_direction = direction;
 				bomberArray[currentBomberCounter].GetComponent<zero>().active = true;
-				bomberArray[currentBomberCounter].GetComponent<zero>().levelHasMountains = true;
+				bomberArray[currentBomberCounter].GetComponent<zero>().levelHasMountains = levelHasMountains;
 				bomberArray[currentBomberCounter].transform.position = origin;
 				bomberArray[currentBomberCounter].GetComponent<zero>().resetValues();
 				bomberArray[currentBomberCounter].SetActive(true);

@@ -14,7 +14,7 @@ public class Runway : MonoBehaviour {
 	
 	/// <summary>
 	/// The runway must start as a child of an object holding a LandingStripController. It is
-	/// detached here, and that parent is kept for scoring.
+	/// detached here, and that parent is kept for scoring and for the check that it has fallen.
 	/// </summary>
 	void Start(){
 		transform.gameObject.tag = "runway";
@@ -37,9 +37,9 @@ public class Runway : MonoBehaviour {
 	}
 	
 	void Update(){
-		if ( unitHealth > 0 && transform.parent != null) {
+		if ( unitHealth > 0 && oldParent != null) {
 		
-			if ( transform.parent.transform.position.y < -3) {
+			if ( oldParent.transform.position.y < -3) {
 			
 				generateDamage(unitHealth, oldUniqueId+1);
 			}

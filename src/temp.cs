@@ -125,8 +125,8 @@ public class temp : MonoBehaviour
                     else
                     {
                         // Squared distance again, so a bomber commits to the carrier attack within
-                        // about 4.5 units of the player.
-                        if (distanceToPlayer <= 20)
+                        // about 8.9 units of the carrier.
+                        if (distanceToCarrier() <= distanceAttackCarrier)
                         {
                             attackCarrier = true;
                         }
@@ -479,10 +479,10 @@ public class temp : MonoBehaviour
 
             }
             print(relativePositionY);
+        }
 
-            // The angleUp and angleDown checks sit inside the "up" branch, so they never match the
-            // input that reached here.
-            if(forced_turn != 0) {
+            // Pitch inputs are ignored during a forced turn, as the turn rotates the plane itself.
+            if(forced_turn == 0) {
 
             if (input == "angleUp") {
                 if    ( zeroRotationReset.z > 10)
@@ -501,8 +501,6 @@ public class temp : MonoBehaviour
             }
 }
                 
-        }
-
     }
 
     /// <summary>

@@ -212,6 +212,7 @@ public class zero : MonoBehaviour
                             Destroy(GetComponent<MapObject>().MapIconObject.gameObject);
                         }
 
+                        zeroShadow.parent = transform;
                         Destroy(gameObject);
                     }
                     else
@@ -255,8 +256,11 @@ public class zero : MonoBehaviour
             if (hasPropellor == true)
             {
                 // 100 plus the speed always exceeds 3, so the active propellor spins at the capped
-                // value of 3.
-                propellorSpeed = 100 + speed.x;
+                // value of 3 until a crash or sink slows it below.
+                if (crashPlane == false && sinkPlane == false)
+                {
+                    propellorSpeed = 100 + speed.x;
+                }
 
                 if (propellorSpeed > 3)
                 {

@@ -14,7 +14,7 @@ public class zeroTarget : MonoBehaviour {
 			transform.parent.parent.GetComponent<zero>().targetInSight=false;
 		}
 	}
-	void update(){
+	void Update(){
 		// Squared distance skips a square root; 200 means about 14.1 units.
 		if((GlobalData.playerObject.transform.position-transform.position ).sqrMagnitude>200){
 			transform.parent.parent.GetComponent<zero>().targetInSight=false;		

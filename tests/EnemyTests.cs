@@ -91,7 +91,8 @@ namespace Tests
 
 		/// <summary>Level003's row (fighters every 3 s, pools of one fighter and one bomber): a fighter comes up 20 to the side of
 		/// the player at the markers' height with its map icon shown; its slot stays busy while the plane falls and sinks,
-		/// and is reused only once the plane is gone; the bomber comes at 30 s from beside a marker, for the last standing target.</summary>
+		/// and is reused only once the plane is gone; the bomber comes at 30 s from beside a marker, for the last standing target.
+		/// Each plane takes the level's mountain setting (off here).</summary>
 		[Fact]
 		public void SpawnerSendsTheLevelRowAndReusesASlotOnlyOnceItsPlaneIsGone()
 		{
@@ -104,6 +105,7 @@ namespace Tests
 			Assert.Equal(20f, Mathf.Abs(f.transform.position.x - player.position.x), 0);
 			Assert.Equal(4f, f.transform.position.y, 0);
 			Assert.True(f.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled);
+			Assert.False(f.levelHasMountains);
 			f.generateDamage(100f, 1f, player);
 			Assert.True(Play.Until(() => f.sinkPlane, 15f));
 			Assert.True(Play.Until(() => !f.gameObject.activeInHierarchy, 15f));
@@ -119,6 +121,7 @@ namespace Tests
 			Assert.Equal(4f, b.transform.position.y, 0);
 			Assert.Equal("bomber", b.type);
 			Assert.Equal("Runway6", b.bombingTarget.name);
+			Assert.False(b.levelHasMountains);
 			Play.NoErrors();
 		}
 
@@ -372,7 +375,8 @@ namespace Tests
 		// ---- 5. Runway and landing strip ----
 
 		/// <summary>Level002's enemy strip: a bomb's blast on a piece shows its wreck, counts it off the strip once and scores 10; with
-		/// all nine gone the strip is down. Level003's own strip counts its pieces off too, but allows no score.</summary>
+		/// all nine gone the strip is down. Level003's own strip counts its pieces off too, but allows no score; sunk under y -3,
+		/// it takes its standing pieces down with it.</summary>
 		[Fact]
 		public void RunwayPiecesBreakCountOffTheStripAndScoreWhileItAllowsIt()
 		{
@@ -400,6 +404,10 @@ namespace Tests
 			Piece(1).generateDamage(25f, 1f);
 			Assert.Equal(5, strip.runwaypieces);
 			Assert.Equal(0, GlobalData.playerScore);
+			strip.transform.position += Vector3.down * 2f;
+			Play.Wait(0.1f);
+			Assert.Equal(0, strip.runwaypieces);
+			Assert.False(Piece(6).transform.Find("state1").GetComponent<Renderer>().enabled);
 			Play.NoErrors();
 		}
 
@@ -436,13 +444,16 @@ namespace Tests
 			Play.NoErrors();
 		}
 
-		/// <summary>Torpedo blasts that take the player's carrier below zero health cost 2000 once; it starts sinking, and 5 s later
-		/// "Your Carrier was Destroyed." ends the game, offering Restart.</summary>
+		/// <summary>A hit counts once however often its source repeats it; torpedo blasts that take the player's carrier below zero
+		/// health cost 2000 once; it starts sinking, and 5 s later "Your Carrier was Destroyed." ends the game, offering Restart.</summary>
 		[Fact]
 		public void CarrierDestroyedCosts2000AndEndsTheGameFiveSecondsLater()
 		{
 			StartLevel("Level000");
 			GameObject carrier = Play.Obj("Carrier");
+			carrier.GetComponent<Carrier>().generateDamage(100f, 7f);
+			carrier.GetComponent<Carrier>().generateDamage(100f, 7f);
+			Assert.Equal(900f, carrier.GetComponent<Carrier>().unitHealth);
 			ParticleManager particles = Play.Get<ParticleManager>("LevelGameData");
 			particles.CreateExplosion(carrier.transform.position, 500f, 1f, "torpedo");
 			Play.Wait(0.1f);
@@ -531,7 +542,8 @@ namespace Tests
 		// ---- 8. The second enemy steering script ----
 
 		/// <summary>Level000's recon plane (temp) flies on while the player is out of reach; put 6 ahead of the parked plane, within its
-		/// attack reach, it slows under its least speed, turns round and heads back for the player.</summary>
+		/// attack reach, it slows under its least speed, turns round and heads back for the player, climbing from 0.1 towards its
+		/// attack height of 0.5.</summary>
 		[Fact]
 		public void TempSteeredPlaneTurnsRoundToChaseThePlayer()
 		{
@@ -547,6 +559,7 @@ namespace Tests
 			x = recon.transform.position.x;
 			Play.Wait(1f);
 			Assert.True(recon.transform.position.x > x);
+			Assert.InRange(recon.transform.position.y, 0.3f, 1f);
 			Play.NoErrors();
 		}
 	}
