@@ -89,10 +89,10 @@ public class Building : MonoBehaviour {
 			}
 		}
 		
-		// If the parent sinks below y = -3, the remaining health is dealt as one hit.
-		// oldUniqueId+1 always differs from the stored id, so the state change is not taken for a
-		// duplicate hit.
-		if ( unitHealth > 0 && transform.parent != null) {
+		// If the parent sinks below y = -3, the remaining health is dealt as one hit each frame
+		// until the final state is reached. oldUniqueId+1 always differs from the stored id, so the
+		// state change is not taken for a duplicate hit.
+		if ( status < numberOfStates && transform.parent != null) {
 		
 			if ( transform.parent.transform.position.y < -3) {
 			

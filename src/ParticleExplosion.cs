@@ -18,7 +18,7 @@ public float size = 20;
 
 private Vector3 resetPosToZero = new Vector3(0,0,0);
 private Vector3 resetscaleToOne = new Vector3(0,0,0);
-private Quaternion resetRotToZero = new Quaternion(0,0,0,0);
+private Quaternion resetRotToZero = Quaternion.identity;
 public float direction = 1f;
 public string type = "bomb";
 

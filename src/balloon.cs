@@ -233,8 +233,8 @@ public class balloon : MonoBehaviour
         }
 
 
-        // Runs on every hit, so damage taken after death can award the score again.
-        if (unitHealth <= 0)
+        // Scores only on the hit that ends it: movementdirection stays 0 from then on.
+        if (unitHealth <= 0 && movementdirection != 0)
         {
 
             GlobalData.processScore(GlobalData.scoreBalloon, "Balloon");

@@ -33,7 +33,7 @@ public class weapons : MonoBehaviour
 	
 	private bool torpedoArmed = false;
 	private Vector3 resetPosToZero = new Vector3(0, 0, 0);
-	private Quaternion resetRotToZero = new Quaternion(0, 0, 0, 0);
+	private Quaternion resetRotToZero = Quaternion.identity;
 	
 	public float uniqueId = 1536235f;
 	public int direction = 1;
@@ -82,7 +82,7 @@ public class weapons : MonoBehaviour
 			}
 			
 			//weapon hit type
-			if(other.transform.root.tag != "Player" && other.transform.root.tag != "Particle" && other.transform.root.tag != "zero" && other.transform.root.tag != "balloon")
+			if(other.transform.root.tag != "Player" && other.transform.root.tag != "Particle" && other.transform.root.tag != "zero" && other.transform.root.tag != "balloon" && other.transform.root.tag != "zeppelin")
 			{
 				//bullet
 				if(type == 0)
@@ -362,15 +362,16 @@ public class weapons : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resets the particle's rotation and starts the timer after which the particle is fully reset
+	/// Stops the particle, resets its rotation and starts the timer after which the particle is fully reset
 	/// </summary>
 	private void ResetParticle()
 	{
 		//turn on resetTimerSet
 		resetTimer = Time.time;
 		resetTimerSet = true;
-		// A Quaternion of all zeros is not a valid rotation; the eulerAngles set on the mesh right
-		// after gives the rotation that counts.
+		// Zero speed stops its movement and its triggers while it waits for the timer.
+		speed = 0;
+		// The eulerAngles set on the mesh right after gives the mesh rotation that counts.
 		transform.rotation = resetRotToZero;
 		transform.FindChild("mesh").transform.rotation = resetRotToZero;
 		transform.FindChild("mesh").transform.eulerAngles = new Vector3(0, 0, 270);

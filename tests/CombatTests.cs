@@ -61,7 +61,7 @@ namespace Tests
 		// ---- Issue 4: missiles and torpedoes ----
 
 		/// <summary>A torpedo dropped above the water dives in, runs on under water to the destroyer's hull and its blast holes
-		/// the ship; a missile flies on and its blast damages the deck gun, its trail put out.</summary>
+		/// the ship; a missile flies on and its blast damages the deck gun once, its trail put out.</summary>
 		[Fact]
 		public void TorpedoRunsUnderWaterIntoDestroyerAndMissileBlastHitsItsGun()
 		{
@@ -86,6 +86,54 @@ namespace Tests
 			Assert.True(missile.active);
 			Assert.True(Play.Until(() => gun.unitHealth < gunHealth, 1.5f));
 			Assert.False(missile.transform.Find("mesh/ParticlesMissileTrail").gameObject.activeSelf);
+			// Gone off, it stays where it hit and goes off no more until it is back in the pool.
+			gunHealth = gun.unitHealth;
+			Vector3 hit = missile.transform.position;
+			Play.Wait(0.5f);
+			Assert.Equal(gunHealth, gun.unitHealth);
+			Assert.Equal(hit, missile.transform.position);
+			Assert.True(Play.Until(() => !missile.gameObject.activeSelf, 2f));
+			Play.NoErrors();
+		}
+
+		/// <summary>A bomb, a missile and a torpedo that meet the zeppelin each go off on it alone, the torpedo shooting it down;
+		/// no blast follows at the world's origin.</summary>
+		[Fact]
+		public void PayloadThatMeetsTheZeppelinGoesOffOnItAlone()
+		{
+			StartLevel("Level002");
+			zeppelin z = Engine.Objects().Select(o => o.GetComponent<zeppelin>()).First(c => c != null);
+			foreach (int type in new[] { 1, 2, 3 })
+			{
+				Manager.firePayLoad(type, z.transform.position + Vector3.up * 0.5f, 1, new Vector3(0f, 0f, 90f), Play.Obj("Player").transform);
+				Engine.Step();
+				Assert.DoesNotContain(Pool(new[] { "", "weaponBomb", "weaponMissile", "weaponTorpedo" }[type]), o => o.activeSelf);
+				Assert.DoesNotContain(Blasts(), o => o.activeSelf);
+			}
+			Assert.Equal(150, GlobalData.playerScore);
+			Play.NoErrors();
+		}
+
+		/// <summary>A gun with three states on Level004's destroyer (under Level001's mission, which the score does not end) goes
+		/// through them all as the ship sinks: it scores as a bunker and burns, and its fire goes out under water.</summary>
+		[Fact]
+		public void ThreeStateGunSunkWithItsShipIsDestroyedOnTheWayDown()
+		{
+			Play.StartLevel("Level004", "Level001");
+			Play.Wait(0.5f);
+			GameObject ship = Play.Obj("destroyer");
+			Building gun = Play.Get<Building>("deckGun");
+			GameObject wreck = new GameObject("state3");
+			wreck.AddComponent<MeshRenderer>().enabled = false;
+			wreck.transform.parent = gun.transform;
+			gun.numberOfStates = 3;
+			Manager.CreateExplosion(ship.transform.position, 500f, 1f, "torpedo");
+			Manager.CreateExplosion(ship.transform.position + Vector3.right, 500f, 1f, "torpedo");
+			Assert.True(Play.Until(() => gun.transform.position.y < -3f, 60f));
+			Engine.Step();
+			Assert.True(wreck.GetComponent<Renderer>().enabled);
+			Assert.Equal(1100, GlobalData.playerScore);
+			Assert.Equal(0f, Manager.getLastFireSmokeParticleSystem().GetComponent<ParticleSystem>().emissionRate);
 			Play.NoErrors();
 		}
 

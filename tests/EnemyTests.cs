@@ -466,7 +466,7 @@ namespace Tests
 
 		/// <summary>Level002: flying low over the enemy strip, the plane draws flak from the guns within 10 of it and from the barrage
 		/// balloon within 5, each shell fused to burst 1 + d²/300 s out; the balloon's shadow lies on the ground under it, and shot
-		/// down it scores 50, sinks and is gone with its shadow and map icon.</summary>
+		/// down it scores 50 once, sinks and is gone with its shadow and map icon.</summary>
 		[Fact]
 		public void FlakGunsAndBalloonFireFusedFlakAtThePlaneInRangeAndTheBalloonScores50()
 		{
@@ -499,6 +499,8 @@ namespace Tests
 			GameObject icon = b.GetComponent<MapObject>().MapIconObject;
 			int score = GlobalData.playerScore;
 			b.generateDamage(100f, 1f);
+			Assert.Equal(score + 50, GlobalData.playerScore);
+			b.generateDamage(100f, 2f);
 			Assert.Equal(score + 50, GlobalData.playerScore);
 			Assert.True(Play.Until(() => !b, 40f));
 			Assert.False(shadow || icon);
