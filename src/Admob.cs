@@ -106,6 +106,7 @@ public class Admob : MonoBehaviour {
         InternetConnected = InternetStatus();
         // When offline this picks the local promotion that displayAd draws.
         RequestBanner();
+        RequestInterstitial();
     }
 
     private void RequestBanner()
@@ -146,7 +147,7 @@ public class Admob : MonoBehaviour {
     }
 
     /// <summary>
-    /// Nothing in this class calls this, so interstitial stays null unless it is set elsewhere.
+    /// Called from Start; when offline interstitial stays null and every guarded call does nothing.
     /// </summary>
     private void RequestInterstitial()
     {

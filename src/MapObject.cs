@@ -57,7 +57,8 @@ public class MapObject : MonoBehaviour {
 		// Must run after the materials are loaded in Start, or the icon gets a null material.
 		MapIconObject = GameObject.CreatePrimitive(PrimitiveType.Quad);
 		MapIconObject.transform.position = new Vector3(0,-103.99F ,-0.7f);
-		MapIconObject.transform.eulerAngles = new Vector3(0,0 ,0);
+		// Laid flat facing up, so the map camera looking straight down sees the icon face-on.
+		MapIconObject.transform.eulerAngles = new Vector3(90,0 ,0);
 		MapIconObject.transform.localScale = new Vector3(ScaleX, .01f, .01f);
 		MapIconObject.name = "mapIcon";
 		// The quad's collider is turned off so icons never trigger explosions or other physics.

@@ -16,9 +16,9 @@ public class ObjectRotation : MonoBehaviour
 	// Update is called once per frame
 	void Update ()	
 	{
-		// Starts from the current Euler angles each frame; Unity may return them normalised, so
-		// large X turns can flip Y and Z.
-		rotationVector = transform.eulerAngles;
+		// Turns by this frame's step about the object's own axes; nothing is read back from the
+		// Euler angles, which Unity returns normalised, so X turns on past 90 degrees.
+		rotationVector = Vector3.zero;
 		if(Xspeed != 0.0f){
 			// Speed 1 means 50 degrees per second, independent of frame rate.
 			rotationVector.x += Xspeed * 50.0f * Time.deltaTime;
@@ -29,6 +29,6 @@ public class ObjectRotation : MonoBehaviour
 		if(Zspeed != 0.0f){
 			rotationVector.z += Zspeed * 50.0f * Time.deltaTime;
 		}
-		transform.eulerAngles = rotationVector;
+		transform.Rotate(rotationVector);
 	}
 }

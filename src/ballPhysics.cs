@@ -21,8 +21,8 @@ public class ballPhysics : GlobalData
 
     Vector2 tempMousePos;
     public int clingersMerged;
-    private float cameraBoundXLeft = 1.0f;
-	private float cameraBoundXRight = -1.0f;
+    private float cameraBoundXLeft = -1.0f;
+	private float cameraBoundXRight = 1.0f;
 	private float cameraBoundYHigh = 1.0f;
 	private float cameraBoundYLow = -1.0f;
 
@@ -149,7 +149,7 @@ public class ballPhysics : GlobalData
 			// Setting parent keeps the world position, so detaching and reattaching leaves only
 			// the Translate as movement.
 			child.transform.parent = null;
-			child.transform.Translate (directionToPlayer (child.transform.position) * scaleValue);
+			child.transform.Translate (-directionToPlayer (child.transform.position) * scaleValue, Space.World);
 			child.transform.parent = this.transform;
 		}
 	}

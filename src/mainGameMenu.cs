@@ -188,11 +188,9 @@ public class mainGameMenu : GlobalData
         GetComponent<Admob>().HideBanner();
 		loadScene = true;
         GlobalData.CurrenLevelString = level;
-		// The scene change happens after this frame, so loadScene is already false again before
-		// OnGUI could hide the menu.
+		// The scene change happens after this frame; loadScene stays true, so this frame's OnGUI
+		// draws neither the menu nor the banner.
 		Application.LoadLevel ("LevelLoader");
-        
-        loadScene = false;
         
         // The audio state is saved only when a level is loaded, not when the toggle is tapped.
         if (GlobalData.audioState)

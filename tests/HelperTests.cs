@@ -35,6 +35,8 @@ namespace Tests
 			Assert.Contains(Engine.Objects(), o => o.GetComponent<zero>() != null && o.activeSelf && o.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().sharedMaterial.name == "mapIcon_Zero");
 			Vector3 cam = Camera.main.transform.position;
 			Transform map = Play.Obj("mapDetails/MapCamera").transform;
+			// Each icon quad lies flat, its face (toward its -z) up to the map camera looking down.
+			Assert.All(Engine.Objects().Where(o => o.name == "mapIcon"), o => Assert.True(Vector3.Dot(o.transform.forward, map.forward) > 0.999f));
 			Assert.Equal(cam.x * 0.05f, map.position.x, 3);
 			Assert.Equal(-0.7f + cam.y * 0.05f, map.position.z, 3);
 			Assert.Equal(-100f, map.position.y, 3);
@@ -192,6 +194,11 @@ namespace Tests
 			float y0 = radar.eulerAngles.y;
 			Play.Wait(0.5f);
 			Assert.Equal((y0 + 50f) % 360f, radar.eulerAngles.y, 0);
+			// Turned on X instead (Xspeed 2), it goes on past 90 degrees: 150 after 1.5 s.
+			radar.GetComponent<ObjectRotation>().Yspeed = 0f;
+			radar.GetComponent<ObjectRotation>().Xspeed = 2f;
+			Play.Wait(1.5f);
+			Assert.Equal(-0.866f, radar.up.y, 2);
 			// Level005: the agent faces the camera, then turns about by its pre-rotation.
 			StartLevel("Level005");
 			Transform agent = Play.Obj("agent").transform;
@@ -296,12 +303,13 @@ namespace Tests
 		public void BallWarnsOfAMissingMarkerTellsTapsApartKeepsItsScaleLimitsAndAHazardCanGoForGood()
 		{
 			GameObject go = Ball(false, 0f, false);
+			Play.Obj("bumper").SetActive(false);
 			Assert.True(Play.Shows("cameraBoundXRight not defined\ncameraBoundYLow not defined"));
-			// The bounds fall back to -1: the ball turns back up at -1, and left at x -1.
+			// The right and low bounds fall back to 1 and -1: the ball turns back up at y -1, and left at x 1.
 			Assert.True(Play.Until(() => go.GetComponent<Rigidbody>().velocity.y > 0f, 2f));
 			Assert.InRange(go.transform.position.y, -1f, -0.8f);
 			Assert.True(Play.Until(() => go.GetComponent<Rigidbody>().velocity.x < 0f, 3f));
-			Assert.InRange(go.transform.position.x, -1.1f, -1f);
+			Assert.InRange(go.transform.position.x, 0.9f, 1f);
 			Assert.True(Play.Until(() => Play.Obj("hazard") == null, 3f));
 			Play.Click(640f, 360f);
 			Assert.True(ballPhysics.singleclick && !ballPhysics.doubleclick);
@@ -309,12 +317,12 @@ namespace Tests
 			Assert.True(ballPhysics.doubleclick);
 			Play.Wait(0.3f);
 			Assert.False(ballPhysics.singleclick || ballPhysics.doubleclick);
-			// Growing by 0.5, the clinger scales out with the ball and is moved 0.5 along its line to the centre.
+			// Growing by 0.5, the clinger scales out with the ball and is moved 0.5 further out along its line from the centre.
 			ballPhysics ball = go.GetComponent<ballPhysics>();
 			Transform clinger = go.transform.Find("Clingers");
 			ball.newScale(0.5f);
 			Assert.Equal(1.5f, go.transform.localScale.x);
-			Assert.Equal(0.55f * 1.5f - 0.5f, Vector3.Distance(clinger.position, go.transform.position), 3);
+			Assert.Equal(0.55f * 1.5f + 0.5f, Vector3.Distance(clinger.position, go.transform.position), 3);
 			Assert.Same(go.transform, clinger.parent);
 			ball.newScale(2f);
 			Assert.Equal(3f, go.transform.localScale.x);

@@ -160,6 +160,8 @@ namespace Tests
 			Assert.Contains(Play.Draws(), d => d.Texture == "audioStateImage" && d.Text.StartsWith("(x:0.50,"));
 			Assert.Equal(-1, PlayerPrefs.GetInt("audioState", -1));
 			Play.Click(Play.Find("Play"));
+			// The frame that takes the tap already draws neither the menu nor the promotion.
+			Assert.DoesNotContain(Play.Draws(), d => d.Text == "Play" || d.Texture.StartsWith("LocalAd"));
 			Assert.Equal(0, PlayerPrefs.GetInt("audioState", -1));
 			Assert.True(Loaded("LevelLoader"));
 			Assert.Equal("LevelSelect", GlobalData.CurrenLevelString);
@@ -222,6 +224,9 @@ namespace Tests
 			BannerView banner = AdHost.Banners.Single();
 			Assert.True(banner.Loaded && banner.Shown && !banner.Destroyed);
 			Assert.DoesNotContain(Play.Draws(), d => d.Texture.StartsWith("LocalAd"));
+			// Its interstitial is asked for at start too, and shows when called for.
+			Play.Get<Admob>("mainGameMenu").ShowInterstitial();
+			Assert.True(AdHost.Interstitials.Single().Shown);
 			Play.Click(Play.Find("Play"));
 			Assert.True(banner.Destroyed);
 			Assert.True(Loaded("LevelLoader"));
