@@ -181,10 +181,12 @@ public class FlightSchool : GlobalData{
 		checkInput();
 		
 		// A crash forces step 23 ("Let's try that again.") every frame while crashPlane stays
-		// true, and resets the hint texture to its default slot so a later step does not inherit a
-		// stale position.
+		// true, hides the gauge arrows and resets the hint texture to its default slot so a later
+		// step does not inherit a stale arrow or position.
 		if(playerObject.GetComponent<UserInput>().crashPlane==true){
 			showTextDialog=true;
+			showAltimeterArrow=false;
+			showFuelArrow=false;
 			buttonPressTextureCoords.x = buttonPressPosX;
 			buttonPressTextureCoords.y = buttonPressPosY;
 			currentEvent = 23;			
@@ -198,11 +200,12 @@ public class FlightSchool : GlobalData{
 			currentEvent=1;
 		}
 		
-		// Landing after the welcome and before step 20 means the pilot touched down mid-lesson, so
-		// the lesson falls back to step 1 (take-off); from step 20 on, landing is the goal and is
-		// handled below.
-		if(currentEvent>0 && currentEvent<20 && playerObject.GetComponent<UserInput>().playerLanded==true){
+		// Landing after take-off (step 3) and before step 20 means the pilot touched down
+		// mid-lesson, so the lesson falls back to step 1 (take-off); steps 0 to 2 are on the deck,
+		// and from step 20 on, landing is the goal and is handled below.
+		if(currentEvent>2 && currentEvent<20 && playerObject.GetComponent<UserInput>().playerLanded==true){
 			showAltimeterArrow=false;
+			showFuelArrow=false;
 			buttonPressTextureCoords.x = buttonPressPosX;
 			buttonPressTextureCoords.y = buttonPressPosY;
 			currentEvent=1;			
@@ -222,8 +225,9 @@ public class FlightSchool : GlobalData{
 				
 			}			
 			// Reaching a horizontal speed above 2 moves on to the pull-up hint even if the
-			// highlighted button was never pressed.
+			// highlighted button was never pressed; the timer restarts for step 2 as a press does.
 			if(playerObject.GetComponent<UserInput>().GetSpeedX()>2f){
+				eventTimer=Time.time;
 				currentEvent=2;
 			}				
 		}
@@ -239,8 +243,8 @@ public class FlightSchool : GlobalData{
 								
 				showButtonPressTexture = true;			
 			}
-			// Text stays up for textDelayTimer (4) seconds after it appears, e.g. from second 2 to
-			// second 6 of the step.
+			// Text stays up for textDelayTimer (4) seconds after it appears, e.g. from second 0 to
+			// second 4 of the step.
 			if(Time.time-eventTimer>TimerArray[currentEvent]+textDelayTimer){
 				showTextDialog = false;
 			}			
@@ -652,7 +656,9 @@ public class FlightSchool : GlobalData{
 		fighterStart.GetComponent<zero>().hasTorpedo=false;
 		fighterStart.GetComponent<zero>().hasBombs=false;
 		fighterStart.GetComponent<zero>().type="bomber";
-		fighterStart.GetComponent<zero>().zeroShadow = fighterStart.transform.FindChild("shadow");
+		// A lesson replayed after a crash finds the shadow already detached by the first run, so
+		// the one found then is kept.
+		fighterStart.GetComponent<zero>().zeroShadow = fighterStart.transform.FindChild("shadow") ?? fighterStart.GetComponent<zero>().zeroShadow;
 		fighterStart.GetComponent<zero>().zeroShadow.gameObject.layer = LayerMask.NameToLayer("ShadowLayer");	
 		// The shadow is detached from the bomber so it is no longer moved by the bomber's
 		// transform; its scale is stored after detaching as the default.

@@ -308,14 +308,14 @@ public class MissionControl : GlobalData
 					levelGroup.SetActive(true);
 					missionFlagSet = true;
 				}
-				// The penalty check runs before the score check, so reaching both on one frame
-				// still ends in phase 1 with the game over flags already set.
+				// The penalty check runs before the score check, which asks for phase 0 too, so
+				// reaching both on one frame ends the game, as on the other levels.
 				if (penaltyScore >= 300*1) { // 300
 					gameOver = true;
 					levelComplete = true;
 					currentEvent = 6;
 				}
-				if (playerScore >= 600) {
+				if (currentEvent == 0 && playerScore >= 600) {
 					displayMessage("Well done. Let's head back.");
 					currentEvent = 1;
 				}
@@ -425,14 +425,14 @@ public class MissionControl : GlobalData
 	}
 	/// <summary>
 	/// Each passed test adds one star, giving 0 to 3; the time test passes when levelTimer is at
-	/// least scoreTimerStar.
+	/// most scoreTimerStar.
 	/// </summary>
 	private void calulateStars() {
 		showStars = 0;
 		if (playerScore >= scoreTargetStar) {
 			showStars++;
 		}
-		if (scoreTimerStar <= levelTimer) {
+		if (levelTimer <= scoreTimerStar) {
 			showStars++;
 		}
 		if (totalDamageTaken <= scoreDamageStar) {

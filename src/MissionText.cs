@@ -9,12 +9,11 @@ public class MissionText : MonoBehaviour {
     List<string> MissionTextArray = new List<string>();
 
     /// <summary>
-    /// Each call appends again, so the list grows by nine entries per call; indices 0-8 still hold
-    /// the same text.
+    /// Each call clears the list and fills it again, so it always holds the nine entries 0-8.
     /// </summary>
     void loadMissionTextArray()
     {
-        
+        MissionTextArray.Clear();
         MissionTextArray.Add("Several enemy recon planes are giving away our troop positions. Destroy all incoming planes.");
         MissionTextArray.Add("It's time we had a look at the enemy defences before we launch our assault. Fly over the enemy aerodrome and report back.");
         MissionTextArray.Add("Destroy the enemy runway so they stop attacking our side. Beware of surface guns and balloon defences.");

@@ -105,9 +105,11 @@ namespace Tests
 			Land("landingStrip", 0f);
 			Assert.True(Play.Until(() => Play.Shows("Level Complete."), 0.5f));
 			Play.Wait(0.1f);
-			Assert.Equal(3, Play.Draws("DrawTexture").Count(d => d.Texture == "starGold"));
+			// Score and damage earn their stars; the flight took over the minute, so the time star is missed.
+			Assert.True(GlobalData.levelTimer > 60f);
+			Assert.Equal(2, Play.Draws("DrawTexture").Count(d => d.Texture == "starGold"));
 			PlayerPrefs.Reload();
-			Assert.Equal(3, PlayerPrefs.GetInt("Level000Stars"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Level000Stars"));
 			Assert.Equal(300, PlayerPrefs.GetInt("Level000Score"));
 			Assert.Equal(0, PlayerPrefs.GetInt("Level001Locked", 1));
 			Play.Wait(5.5f);
@@ -127,22 +129,25 @@ namespace Tests
 				Play.Click(640f, 100f);
 				Assert.Equal(1, Play.Draws("Label").Count(d => d.Text.Contains(words[i])));
 			}
+			// Asked again for the whole list, it still holds the nine briefings once.
+			Assert.Equal(9, Play.Get<MissionText>("LevelGameData").getMissionText().Count);
 			Play.NoErrors();
 		}
 
 		[Fact]
 		public void StarsCountScoreTimeAndDamageAtTheirEdges()
 		{
-			// Parked on the carrier, a goal met is at once a landing: 300 of 300 points, a minute flown, 50 damage of 50.
+			// Parked on the carrier, a goal met is at once a landing: 300 of 300 points, just inside the minute, 50 damage of 50.
 			StartLevel("Level000");
-			GlobalData.levelTimer = 60f;
+			GlobalData.levelTimer = 59.9f;
 			GlobalData.totalDamageTaken = 50f;
 			GlobalData.processScore(300, "fighter");
 			Play.Wait(0.1f);
 			Assert.True(Play.Shows("Level Complete."));
 			Assert.Equal(3, Play.Draws("DrawTexture").Count(d => d.Texture == "starGold"));
-			// Level003's goal of 700 is short of its star at 1000; a minute not yet flown and 51 damage earn nothing either.
+			// Level003's goal of 700 is short of its star at 1000; a minute gone and 51 damage earn nothing either.
 			StartLevel("Level003");
+			GlobalData.levelTimer = 60f;
 			GlobalData.totalDamageTaken = 51f;
 			GlobalData.processScore(700, "bomber");
 			Play.Wait(0.1f);
@@ -248,6 +253,12 @@ namespace Tests
 				PlayerPrefs.Reload();
 				Assert.False(PlayerPrefs.HasKey(level + "Stars"), level);
 			}
+			// Level007: too many innocents on the frame the goal is met still ends the game.
+			StartLevel("Level007");
+			GlobalData.processPenalty(300, "house");
+			GlobalData.processScore(600, "bunker");
+			Play.Wait(0.1f);
+			Assert.True(Play.Shows("You destroyed too many innocents.\nGame Over"));
 			Play.NoErrors();
 		}
 
@@ -358,6 +369,11 @@ namespace Tests
 			Play.Wait(2.1f);
 			Assert.True(Play.Shows("Push the joystick to the left to accelarate the plane."));
 			Assert.True(Highlight(720f / 1.55f));
+			// Pressed, the highlighted stick moves on from speed 1.5; let go, the plane rolls on the deck in step 2.
+			Input.SetMouse(30f, 213f, true);
+			Until(2, 5f);
+			Play.Wait(1f);
+			Assert.Equal(2, School.currentEvent);
 			Input.SetMouse(30f, 213f, true);
 			Assert.True(Play.Until(() => Play.Shows("Push down to pull the plane up.") && Highlight(720f / 1.3f), 5f));
 			Until(3, 5f);
@@ -428,8 +444,10 @@ namespace Tests
 			Assert.Equal(1, School.currentEvent);
 			Play.Wait(2.1f);
 			Assert.True(Play.Shows("Push the joystick to the left to accelarate the plane."));
-			// Low into the carrier's hull.
+			// On to the bomber, then low into the carrier's hull.
 			TakeOff();
+			School.currentEvent = 13;
+			Until(14, 12f);
 			Move(40f, -2.5f);
 			Assert.True(Play.Until(() => Plane.crashPlane, 10f));
 			Play.Wait(0.1f);
@@ -438,6 +456,16 @@ namespace Tests
 			Play.Wait(2.1f);
 			Assert.True(Plane.playerLanded);
 			Assert.True(Play.Shows("Push the joystick to the left to accelarate the plane."));
+			// Slow off the mark and off the highlight, speed 2 still brings the pull-up hint for its own time.
+			Play.Wait(2f);
+			Until(2, 5f, () => Input.SetMouse(30f, 300f, true));
+			Assert.True(Play.Shows("Push down to pull the plane up."));
+			// The bomber, its shadow long detached, comes again.
+			TakeOff();
+			School.currentEvent = 13;
+			Until(14, 12f);
+			Play.Wait(0.1f);
+			Assert.NotNull(School.fighterStart.GetComponent<zero>().zeroShadow);
 			OnlyTheLoadError();
 		}
 	}
