@@ -306,8 +306,7 @@ public class GlobalData : MonoBehaviour
 
 				}
 			}//end if levelComplete
-
-			if(gameOver==true){
+			else if(gameOver==true){
 				if(mousepos2.x>buttonCAX && mousepos2.x<buttonCAX+buttonSizeXg)
 				{
 					if(mousepos2.y<Screen.height-buttonCBY && mousepos2.y>Screen.height-(buttonCBY+buttonSizeYg))
@@ -533,7 +532,7 @@ public class GlobalData : MonoBehaviour
 		playerScore+=score;
 
 		//check scores..
-		if (playerScore-playerOldScore>=extraLifePoints) {
+		if (playerScore/extraLifePoints>playerOldScore/extraLifePoints) {
 			// Lives are capped at 5, which is the most the four parked planes plus the flying one
 			// can show.
 			if(playerLives<5){

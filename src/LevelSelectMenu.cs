@@ -216,16 +216,16 @@ public class LevelSelectMenu : GlobalData{
         {
             mousepos = Input.mousePosition;
 
-            // The Back hit test uses the larger h1 sizes and flips y, since mouse y counts from
-            // the bottom while GUI y counts from the top.
-            if (mousepos.x > 0 && mousepos.x < buttonSizeXh1 && mousepos.y > Screen.height - buttonSizeYh1)
+            // The Back hit test flips y, since mouse y counts from the bottom while GUI y counts
+            // from the top.
+            if (mousepos.x > 0 && mousepos.x < buttonSizeXhls && mousepos.y > Screen.height - buttonSizeYhls)
             {
                 loadLeveL("MainGameMenu");
             }
 
 
             //play button
-            if (selectionMade && selectionIsUnlocked && mousepos.x > buttonAX && mousepos.x < buttonAX + buttonSizeXh1 && mousepos.y < Screen.height - buttonEY && mousepos.y > Screen.height - (buttonEY + buttonSizeYh1))
+            if (selectionMade && selectionIsUnlocked && mousepos.x > buttonAX && mousepos.x < buttonAX + buttonSizeXhls && mousepos.y < Screen.height - buttonEY && mousepos.y > Screen.height - (buttonEY + buttonSizeYhls))
             {
                 // LevelLoader reads CurrenLevelString when it loads, so it must be set before the
                 // scene switch.
@@ -246,6 +246,7 @@ public class LevelSelectMenu : GlobalData{
 
             mousePressedTime = Time.time;
             lerpCamera = false;
+            camPositionHold = gameCamera.transform.position;
         }
 
 
@@ -369,6 +370,8 @@ public class LevelSelectMenu : GlobalData{
                 newCameraPosition = camPositionHold;
                 newCameraPosition.z = gameCamera.transform.position.z;
                 newCameraPosition = checkForBounds(newCameraPosition);
+                // A finger drag moves the camera itself (above); a mouse drag glides it here.
+                lerpCamera = Input.touchCount == 0;
 
                 if (!newMovement)
                 {

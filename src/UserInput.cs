@@ -1854,10 +1854,10 @@ public class UserInput : GlobalData
 			for (int i = 0; i < Input.touchCount; i++) {
 				t = Input.GetTouch (i);
 				//fire gun
-				if (mousepos.x > (Screen.width - buttonFireARect.width) && mousepos.y > (Screen.height - buttonFireARect.y) && mousepos.y < ((Screen.height - buttonFireARect.y) + buttonFireARect.height)) {
+				if (t.position.x > (Screen.width - buttonFireARect.width) && t.position.y > (Screen.height - buttonFireARect.y) && t.position.y < ((Screen.height - buttonFireARect.y) + buttonFireARect.height)) {
 					FireBullet ();
 				}
-				if (mousepos.x > buttonFireBRect.x - buttonFireBRect.width && mousepos.x < (Screen.width - buttonFireBRect.width) && mousepos.y < (Screen.height - buttonFireBRect.height)) {
+				if (t.position.x > buttonFireBRect.x - buttonFireBRect.width && t.position.x < (Screen.width - buttonFireBRect.width) && t.position.y < (Screen.height - buttonFireBRect.height)) {
 					firePayload ();
 				}
 				if (t.position.x < joyImageSizeX) {

@@ -366,8 +366,8 @@ namespace Tests
 
 		// ---- Extra life ----
 
-		/// <summary>Shooting down the baron (1000 points at once) gives a life and shows a third parked plane; awards under
-		/// 1000 at once give none, and lives stop at five with all four parked planes shown.</summary>
+		/// <summary>Shooting down the baron (1000 points at once) gives a life and shows a third parked plane; small awards give
+		/// one when they add up to the next thousand, and lives stop at five with all four parked planes shown.</summary>
 		[Fact]
 		public void ThousandPointAwardAddsLifeAndParkedPlaneUpToFive()
 		{
@@ -378,13 +378,15 @@ namespace Tests
 			Assert.Equal(1000, GlobalData.playerScore);
 			Assert.Equal(4, GlobalData.playerLives);
 			Assert.Equal(new[] { true, true, true, false }, Parked());
-			GlobalData.processScore(999, "bunker");
-			GlobalData.processScore(500, "balloon");
-			GlobalData.processScore(500, "balloon");
+			for (int i = 0; i < 9; i++)
+			{
+				GlobalData.processScore(100, "fighter");
+			}
 			Assert.Equal(4, GlobalData.playerLives);
-			GlobalData.processScore(2000, "carrier");
+			GlobalData.processScore(100, "fighter");
 			Assert.Equal(5, GlobalData.playerLives);
 			Assert.Equal(new[] { true, true, true, true }, Parked());
+			GlobalData.processScore(2000, "carrier");
 			GlobalData.processScore(1000, "destroyer");
 			Assert.Equal(5, GlobalData.playerLives);
 			Assert.Equal(new[] { true, true, true, true }, Parked());

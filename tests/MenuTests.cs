@@ -322,6 +322,11 @@ namespace Tests
 			}
 			Assert.Equal(-3f, Cam.x);
 			Assert.InRange(Cam.y, -1f, 4f);
+			// A slow drag with the mouse pans the map along with the pointer too.
+			Drag(900f, 100f, 300f, 100f, 3f, false);
+			Assert.InRange(Cam.x, -1f, 2f);
+			Play.Wait(3f);
+			Assert.InRange(Cam.x, 2f, 6f);
 			Play.NoErrors();
 		}
 
