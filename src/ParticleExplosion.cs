@@ -108,7 +108,7 @@ public string type = "bomb";
 		float damage = (100 - dist.sqrMagnitude);
 		if(damage < 0) {damage = 0;}
 		damage += extradamage;
-		return damage*1f;
+		return damage;
 	}
 	private float distanceToUnitObject(GameObject other) 
 	{

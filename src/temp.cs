@@ -267,7 +267,7 @@ public class temp : MonoBehaviour
         }
 
     
-        print ((int)forced_turn);
+        print (forced_turn);
     }
     void dogfight() {
 

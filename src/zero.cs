@@ -423,14 +423,14 @@ public class zero : MonoBehaviour
                     // it rolls out symmetrically.
                     if (zeroRotationReset.y > 2)
                     {
-                        transform.Rotate((float)(5 * 20) * Time.deltaTime, 0, 0, Space.Self);
+                        transform.Rotate(5 * 20 * Time.deltaTime, 0, 0, Space.Self);
                         if (zeroRotationReset.y < 270)
                         {
-                            transform.FindChild("body/plane").Rotate(0, (float)(1 * 50) * Time.deltaTime, 0, Space.Self);
+                            transform.FindChild("body/plane").Rotate(0, 1 * 50 * Time.deltaTime, 0, Space.Self);
                         }
                         else
                         {
-                            transform.FindChild("body/plane").Rotate(0, (float)(-1 * 50) * Time.deltaTime, 0, Space.Self);
+                            transform.FindChild("body/plane").Rotate(0, -1 * 50 * Time.deltaTime, 0, Space.Self);
                         }
                     }
                     else
@@ -452,14 +452,14 @@ public class zero : MonoBehaviour
                 {
                     if (zeroRotationReset.y < 178)
                     {
-                        transform.Rotate((float)(5 * 20) * Time.deltaTime, 0, 0, Space.Self);
+                        transform.Rotate(5 * 20 * Time.deltaTime, 0, 0, Space.Self);
                         if (zeroRotationReset.y < 90)
                         {
-                            transform.FindChild("body/plane").Rotate(0, (float)(1 * 50) * Time.deltaTime, 0, Space.Self);
+                            transform.FindChild("body/plane").Rotate(0, 1 * 50 * Time.deltaTime, 0, Space.Self);
                         }
                         else
                         {
-                            transform.FindChild("body/plane").Rotate(0, (float)(-1 * 50) * Time.deltaTime, 0, Space.Self);
+                            transform.FindChild("body/plane").Rotate(0, -1 * 50 * Time.deltaTime, 0, Space.Self);
                         }
                     }
                     else
@@ -645,7 +645,7 @@ public class zero : MonoBehaviour
         zeroRotationReset = transform.rotation.eulerAngles;
         if (zeroRotationReset.z > 90)
         {
-            transform.Rotate(0, 0, (float)(0.2f * 50) * Time.deltaTime, Space.Self);
+            transform.Rotate(0, 0, 0.2f * 50 * Time.deltaTime, Space.Self);
         }
 
         
@@ -679,11 +679,11 @@ public class zero : MonoBehaviour
                 speed.y += 0.01f;
                 if (zeroRotationReset.z > 90)
                 {
-                    transform.Rotate(0, 0, (float)(-1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, -1 * 50 * Time.deltaTime, Space.Self);
                 }
                 else if (zeroRotationReset.z < 90)
                 {
-                    transform.Rotate(0, 0, (float)(1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, 1 * 50 * Time.deltaTime, Space.Self);
                 }
             }
             else
@@ -691,11 +691,11 @@ public class zero : MonoBehaviour
                 speed.y -= 0.01f;
                 if (zeroRotationReset.z > 90)
                 {
-                    transform.Rotate(0, 0, (float)(-1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, -1 * 50 * Time.deltaTime, Space.Self);
                 }
                 else if (zeroRotationReset.z < 90)
                 {
-                    transform.Rotate(0, 0, (float)(1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, 1 * 50 * Time.deltaTime, Space.Self);
                 }
             }
             
@@ -708,11 +708,11 @@ public class zero : MonoBehaviour
                 speed.y *= 0.99f;
                 if (zeroRotationReset.z > 90)
                 {
-                    transform.Rotate(0, 0, (float)(-1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, -1 * 50 * Time.deltaTime, Space.Self);
                 }
                 else if (zeroRotationReset.z < 90)
                 {
-                    transform.Rotate(0, 0, (float)(1 * 50) * Time.deltaTime, Space.Self);
+                    transform.Rotate(0, 0, 1 * 50 * Time.deltaTime, Space.Self);
                 }
             }
             transform.FindChild("body/ParticlesPlayerWhiteSmoke").gameObject.GetComponent<ParticleSystem>().emissionRate = 0;
@@ -766,7 +766,7 @@ public class zero : MonoBehaviour
         zeroRotationReset = transform.rotation.eulerAngles;
         if (zeroRotationReset.z < 120)
         {
-            transform.Rotate(0, 0, (float)(0.2f * 50) * Time.deltaTime, Space.Self);
+            transform.Rotate(0, 0, 0.2f * 50 * Time.deltaTime, Space.Self);
         }
     }
 
@@ -1306,12 +1306,12 @@ public class zero : MonoBehaviour
 
             if (zeroRotationReset.z > 85)
             {
-                transform.Rotate(0, 0, (float)(-1 * 50) * Time.deltaTime);
+                transform.Rotate(0, 0, -1 * 50 * Time.deltaTime);
             }
 
             if (zeroRotationReset.z < 84)
             {
-                transform.Rotate(0, 0, (float)(1 * 50) * Time.deltaTime);
+                transform.Rotate(0, 0, 1 * 50 * Time.deltaTime);
             }
         }
         else if (input == "up")
@@ -1324,12 +1324,12 @@ public class zero : MonoBehaviour
 
             if (zeroRotationReset.z > 90)
             {
-                transform.Rotate(0, 0, (float)(-1 * 50) * Time.deltaTime);
+                transform.Rotate(0, 0, -1 * 50 * Time.deltaTime);
             }
 
             if (zeroRotationReset.z < 89)
             {
-                transform.Rotate(0, 0, (float)(1 * 50) * Time.deltaTime);
+                transform.Rotate(0, 0, 1 * 50 * Time.deltaTime);
             }
         }
 
@@ -1339,27 +1339,27 @@ public class zero : MonoBehaviour
         {
             if (zeroRotationReset.z > 140)
             {
-                transform.Rotate(0, 0, (float)(-0.4f * 25) * Time.deltaTime);
+                transform.Rotate(0, 0, -0.4f * 25 * Time.deltaTime);
             }
             else if (input == "angleUpRealSlow")
             {
                 if (zeroRotationReset.z > 10)
                 {
-                    transform.Rotate(0, 0, (float)(-0.1f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.1f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleUpSlow")
             {
                 if (zeroRotationReset.z > 10)
                 {
-                    transform.Rotate(0, 0, (float)(-0.2f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.2f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleUp")
             {
                 if (zeroRotationReset.z > 10)
                 {
-                    transform.Rotate(0, 0, (float)(-0.4f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.4f * 25 * Time.deltaTime);
                 }
 
        
@@ -1368,35 +1368,35 @@ public class zero : MonoBehaviour
             {
                 if (zeroRotationReset.z > 10)
                 {
-                    transform.Rotate(0, 0, (float)(-0.8f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.8f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleUpHardTakeoff")
             {
                 if (zeroRotationReset.z > 10)
                 {
-                    transform.Rotate(0, 0, (float)(-0.2f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.2f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleDownRealSlow")
             {
                 if (zeroRotationReset.z > 45)
                 {
-                    transform.Rotate(0, 0, (float)(0.1f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, 0.1f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleDownSlow")
             {
                 if (zeroRotationReset.z > 45)
                 {
-                    transform.Rotate(0, 0, (float)(0.2f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, 0.2f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "angleDown")
             {
                 if (zeroRotationReset.z > 45)
                 {
-                    transform.Rotate(0, 0, (float)(0.4f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, 0.4f * 25 * Time.deltaTime);
                 }
 
             }
@@ -1404,18 +1404,18 @@ public class zero : MonoBehaviour
             {
                 if (zeroRotationReset.z > 45)
                 {
-                    transform.Rotate(0, 0, (float)(0.8f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, 0.8f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "level")
             {
                 if (zeroRotationReset.z < 85)
                 {
-                    transform.Rotate(0f, 0, (float)(0.8f * 25) * Time.deltaTime);
+                    transform.Rotate(0f, 0, 0.8f * 25 * Time.deltaTime);
                 }
                 else if (zeroRotationReset.z > 95)
                 {
-                    transform.Rotate(0, 0, (float)(-0.8f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.8f * 25 * Time.deltaTime);
                 }
             }
             else if (input == "realign")
@@ -1425,30 +1425,30 @@ public class zero : MonoBehaviour
                     // realign rotates in proportion to relativePositionY, times 2000 at full gain.
                     // It pulls the nose toward the run altitude measured by
                     // checkRelativeYTorpedoPosition.
-                    transform.Rotate(0, 0, (float)(-relativePositionY*0.8f * 25 * 100) * Time.deltaTime);
+                    transform.Rotate(0, 0, -relativePositionY*0.8f * 25 * 100 * Time.deltaTime);
                 }
                 else if (zeroRotationReset.z > 80 && zeroRotationReset.z < 89)
                 {
-                    transform.Rotate(0, 0, (float)(-relativePositionY * 0.4f * 25 * 100) * Time.deltaTime);
+                    transform.Rotate(0, 0, -relativePositionY * 0.4f * 25 * 100 * Time.deltaTime);
                 }
                 else if (zeroRotationReset.z > 90 && zeroRotationReset.z < 100)
                 {
-                    transform.Rotate(0, 0, (float)(relativePositionY * 0.4f * 25 * 100) * Time.deltaTime);
+                    transform.Rotate(0, 0, relativePositionY * 0.4f * 25 * 100 * Time.deltaTime);
                 }
                 else if (zeroRotationReset.z > 100)
                 {
-                    transform.Rotate(0, 0, (float)(relativePositionY * 0.8f * 25  * 100) * Time.deltaTime);
+                    transform.Rotate(0, 0, relativePositionY * 0.8f * 25  * 100 * Time.deltaTime);
                 }
             }
             else if (input == "level")
             {
                 if (zeroRotationReset.z < 85)
                 {
-                    transform.Rotate(0, 0, (float)(0.4f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, 0.4f * 25 * Time.deltaTime);
                 }
                 else if (zeroRotationReset.z > 95)
                 {
-                    transform.Rotate(0, 0, (float)(-0.4f * 25) * Time.deltaTime);
+                    transform.Rotate(0, 0, -0.4f * 25 * Time.deltaTime);
                 }
             }
         }
