@@ -23,14 +23,12 @@ public float defaultLife = 2;
 			}
 			if(Time.time - life < (defaultLife/2))
 			{
-				float incrementPlus = 1.1f;
-				float scaling = GetComponent<Light>().intensity * incrementPlus;
+				float scaling = GetComponent<Light>().intensity * 1.1f;
 				GetComponent<Light>().intensity = scaling;
 			}
 			else
 			{
-				float incrementPlus = 0.75f;
-				float scaling = GetComponent<Light>().intensity * incrementPlus;
+				float scaling = GetComponent<Light>().intensity * 0.75f;
 				GetComponent<Light>().intensity = scaling;
 			}
 		}

@@ -267,11 +267,10 @@ public class GlobalData : MonoBehaviour
 							Time.timeScale=defaultTimeScale;
 							// Only the last character of the level name is parsed. "Level003"
 							// gives 3, so the next level is "Level004".
-							string s1 = CurrenLevelString.Substring(CurrenLevelString.Length-1);
-							int i1 =int.Parse (s1);
+							int levelNumber =int.Parse (CurrenLevelString.Substring(CurrenLevelString.Length-1));
 
-							if(i1<=9){
-								CurrenLevelString="Level00"+(i1+1);
+							if(levelNumber<=9){
+								CurrenLevelString="Level00"+(levelNumber+1);
 								loadLeveL (CurrenLevelString);
 							}else{
 								loadLeveL ("mainGameMenu");

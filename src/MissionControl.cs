@@ -115,9 +115,8 @@ public class MissionControl : GlobalData
 
 		// Only the last character of the level name is parsed, so "Level008" gives index 8; a name
 		// not ending in a digit makes int.Parse throw.
-		string testing1= CurrenLevelString.Substring(CurrenLevelString.Length-1);
-		int testInt1 = int.Parse(testing1);
-		LevelMissionText = GetComponent<MissionText>().getMissionTextIndex(testInt1);
+		int levelNumber = int.Parse(CurrenLevelString.Substring(CurrenLevelString.Length-1));
+		LevelMissionText = GetComponent<MissionText>().getMissionTextIndex(levelNumber);
 	}
 
 	
