@@ -17,7 +17,7 @@ public class DamagePlayer : MonoBehaviour {
     public float explosiveForce;
 	
 	private bool startFade;
-	private bool respotTime;
+	private bool respotEnabled;
 	private bool fadein;
 
 	private Color oldcolor;
@@ -43,7 +43,7 @@ public class DamagePlayer : MonoBehaviour {
 	void Start () {
 		// Zero means the hazard is destroyed after fading rather than respawned.
 		if (respotAfterSeconds != 0) {
-			respotTime=true;		
+			respotEnabled=true;		
 		}
 	
 	}
@@ -55,7 +55,7 @@ public class DamagePlayer : MonoBehaviour {
 				fadeMaterialOut();
 				active = false;
 			}else{
-				if(respotTime){
+				if(respotEnabled){
 					// If fading ends at 12 s and respotAfterSeconds is 5, fade-in starts after 17
 					// s.
 					if(Time.time-respotAfterSeconds > internalSleepTime){

@@ -57,7 +57,7 @@ public class EnemyAi : MonoBehaviour {
 	private int bombingTargetCount;
 	public GameObject TorpedoTarget;
 	private Vector3 startLeft,startRight;
-	private float tempfloat;
+	private float spawnSideRoll;
 	private Vector3 origin;
 
 	public bool levelHasMountains;
@@ -232,8 +232,8 @@ public class EnemyAi : MonoBehaviour {
 				
 				// Roughly half of spawns enter from the right heading left, the rest from the
 				// left.
-				tempfloat = Random.Range (0, 999);
-				if(tempfloat < 500){
+				spawnSideRoll = Random.Range (0, 999);
+				if(spawnSideRoll < 500){
 					direction = 1;
 					origin = startRight;
 					fighterArray[currentZeroCounter].transform.eulerAngles = new Vector3(0,180,90);
@@ -280,8 +280,8 @@ public class EnemyAi : MonoBehaviour {
 			
 			if(!bomberArray[currentBomberCounter].gameObject.activeInHierarchy){
 				
-				tempfloat = Random.Range (0, 999);
-				if(tempfloat < 500){
+				spawnSideRoll = Random.Range (0, 999);
+				if(spawnSideRoll < 500){
 					direction = 1;
 					origin = startRight;
 					bomberArray[currentBomberCounter].transform.eulerAngles = new Vector3(0,180,90);
@@ -326,8 +326,8 @@ public class EnemyAi : MonoBehaviour {
 			
 			if(!bomberArray[currentBomberCounter].gameObject.activeInHierarchy){
 				
-				tempfloat = Random.Range (0, 999);
-				if(tempfloat < 500){
+				spawnSideRoll = Random.Range (0, 999);
+				if(spawnSideRoll < 500){
 					direction = 1;
 					origin = startRight;
 					bomberArray[currentBomberCounter].transform.eulerAngles = new Vector3(0,180,90);
@@ -376,8 +376,8 @@ public class EnemyAi : MonoBehaviour {
 			
 			if(!ZeppelinArray[currentZeppelinCounter].gameObject.activeInHierarchy){
 				
-				tempfloat = Random.Range (0, 999);
-				if(tempfloat < 500){
+				spawnSideRoll = Random.Range (0, 999);
+				if(spawnSideRoll < 500){
 					direction = 1;
 					origin = startRight;
 					ZeppelinArray[currentZeppelinCounter].transform.eulerAngles = new Vector3(0,0,90);
@@ -511,42 +511,42 @@ public class EnemyAi : MonoBehaviour {
 	/// how many of each type can be in flight at once.
 	/// </summary>
 	private void createZeroPool(){
-		GameObject gmob;
+		GameObject enemy;
 		
 		
 		
 		for(int i=0;i<maxFighters;i++){
-			gmob = Instantiate(Resources.Load("Objects/fokkerdr7", typeof(GameObject))) as GameObject;
+			enemy = Instantiate(Resources.Load("Objects/fokkerdr7", typeof(GameObject))) as GameObject;
 			planeType = "fokker";
 			
-			fighterArray.Add(gmob.gameObject);
-			gmob.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
-			gmob.gameObject.SetActive(false);
-			gmob.GetComponent<MapObject>().createMapIcon();
-			gmob.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
-			gmob.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
-			gmob.GetComponent<zero>().planeType = planeType;
+			fighterArray.Add(enemy.gameObject);
+			enemy.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+			enemy.gameObject.SetActive(false);
+			enemy.GetComponent<MapObject>().createMapIcon();
+			enemy.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
+			enemy.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
+			enemy.GetComponent<zero>().planeType = planeType;
 		}
 		
 		for(int i=0;i<maxBombers;i++){
-			gmob = Instantiate(Resources.Load("Objects/gotha", typeof(GameObject))) as GameObject;
-			bomberArray.Add(gmob.gameObject);
-			gmob.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
-			gmob.gameObject.SetActive(false);
-			gmob.GetComponent<MapObject>().createMapIcon();
-			gmob.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
-			gmob.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
+			enemy = Instantiate(Resources.Load("Objects/gotha", typeof(GameObject))) as GameObject;
+			bomberArray.Add(enemy.gameObject);
+			enemy.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+			enemy.gameObject.SetActive(false);
+			enemy.GetComponent<MapObject>().createMapIcon();
+			enemy.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
+			enemy.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
 		}
 		
 
 		for(int i=0;i<maxZeppelins;i++){
-			gmob = Instantiate(Resources.Load("Objects/zeppelin", typeof(GameObject))) as GameObject;
-			ZeppelinArray.Add(gmob.gameObject);
-			gmob.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
-			gmob.gameObject.SetActive(false);
-			gmob.GetComponent<MapObject>().createMapIcon();
-			gmob.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
-			gmob.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
+			enemy = Instantiate(Resources.Load("Objects/zeppelin", typeof(GameObject))) as GameObject;
+			ZeppelinArray.Add(enemy.gameObject);
+			enemy.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+			enemy.gameObject.SetActive(false);
+			enemy.GetComponent<MapObject>().createMapIcon();
+			enemy.GetComponent<MapObject>().MapIconObject.gameObject.transform.position = new Vector3(0,5,0);
+			enemy.GetComponent<MapObject>().MapIconObject.GetComponent<Renderer>().enabled = false;
 		}
 		
 

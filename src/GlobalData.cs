@@ -84,7 +84,7 @@ public class GlobalData : MonoBehaviour
 	private static Rect buttonGameOverContinueRect = new Rect (0f, 0f, 0f, 0f);
 	private static Rect buttonGameOverQuitRect = new Rect (0f, 0f, 0f, 0f);
 	private static Rect buttonLevelCompleteRestartRect = new Rect (0f, 0f, 0f, 0f);
-	private static Rect buttonLevelCompleteNextRect = new Rect (0f, 0f, 0f, 0f);
+	private static Rect buttonLevelCompleteQuitRect = new Rect (0f, 0f, 0f, 0f);
 
 	public static Texture mapButtonLongTexture = null;
 	public static Texture mapButtonSmallTexture = null;
@@ -163,7 +163,7 @@ public class GlobalData : MonoBehaviour
 	private static string levelTimerMinutes;
 	private static string levelTimerSeconds;
 
-	private static string s2;
+	private static string levelDigit;
 	private static int levelArrayIndex;
 	private static string levelUnlockString;
 
@@ -207,8 +207,8 @@ public class GlobalData : MonoBehaviour
 					GUI.DrawTextureWithTexCoords (buttonLevelCompleteRestartRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
 					GUI.Box (buttonLevelCompleteRestartRect, "Next", styleButton);
 				}
-			GUI.DrawTextureWithTexCoords (buttonLevelCompleteNextRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
-				GUI.Box (buttonLevelCompleteNextRect, "Quit", styleButton);
+			GUI.DrawTextureWithTexCoords (buttonLevelCompleteQuitRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
+				GUI.Box (buttonLevelCompleteQuitRect, "Quit", styleButton);
 						
 		}
 	}
@@ -218,8 +218,8 @@ public class GlobalData : MonoBehaviour
 			GUI.DrawTextureWithTexCoords (buttonLevelCompleteRestartRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
 			GUI.Box (buttonLevelCompleteRestartRect, "Restart", styleButton);
 
-			GUI.DrawTextureWithTexCoords (buttonLevelCompleteNextRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
-			GUI.Box (buttonLevelCompleteNextRect, "Quit", styleButton);
+			GUI.DrawTextureWithTexCoords (buttonLevelCompleteQuitRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
+			GUI.Box (buttonLevelCompleteQuitRect, "Quit", styleButton);
 		}
 
 
@@ -229,8 +229,8 @@ public class GlobalData : MonoBehaviour
 				GUI.DrawTextureWithTexCoords (buttonLevelCompleteRestartRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
 				GUI.Box (buttonLevelCompleteRestartRect, "Restart", styleButton);
 
-				GUI.DrawTextureWithTexCoords (buttonLevelCompleteNextRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
-				GUI.Box (buttonLevelCompleteNextRect, "Quit", styleButton);
+				GUI.DrawTextureWithTexCoords (buttonLevelCompleteQuitRect, mapButtonLongTexture, buttonButtonLongRectUV, true);
+				GUI.Box (buttonLevelCompleteQuitRect, "Quit", styleButton);
 			}
 		}
 
@@ -440,7 +440,7 @@ public class GlobalData : MonoBehaviour
 			buttonGameOverContinueRect= new Rect (screenCenterXg-buttonSizeXg/2, buttonFYg, buttonSizeXg, buttonSizeYg);
 			buttonGameOverQuitRect= new Rect (buttonSizeXg, buttonGYg, Screen.width-buttonSizeXg, buttonSizeYg);
 			buttonLevelCompleteRestartRect= new Rect (buttonCAX, buttonCBY, buttonSizeXg, buttonSizeYg);
-			buttonLevelCompleteNextRect= new Rect (buttonCAX, buttonCCY, buttonSizeXg, buttonSizeYg);
+			buttonLevelCompleteQuitRect= new Rect (buttonCAX, buttonCCY, buttonSizeXg, buttonSizeYg);
 
 			//buttons
 
@@ -654,24 +654,24 @@ public class GlobalData : MonoBehaviour
 				
 	}
 
-	public static void saveDataToDevice(bool unlockNext, int stars, string s3){
+	public static void saveDataToDevice(bool unlockNext, int stars, string levelName){
 		// The best score is stored net of penalties. With score 1200 and penalty 200, 1000 is
 		// saved only if it beats the stored value. PlayerPrefs.GetInt returns 0 for a missing key,
 		// so the first positive net score is always saved.
-		if (playerScore - penaltyScore > PlayerPrefs.GetInt (s3 + "Score")) {
-			PlayerPrefs.SetInt (s3 + "Score", playerScore - penaltyScore);
+		if (playerScore - penaltyScore > PlayerPrefs.GetInt (levelName + "Score")) {
+			PlayerPrefs.SetInt (levelName + "Score", playerScore - penaltyScore);
 		}
 
 		// Stars only ever rise, so a worse replay never lowers a saved rating.
-		if (PlayerPrefs.GetInt (s3 + "Stars")<stars) {
-			PlayerPrefs.SetInt (s3 + "Stars", stars);
+		if (PlayerPrefs.GetInt (levelName + "Stars")<stars) {
+			PlayerPrefs.SetInt (levelName + "Stars", stars);
 		}
 
 		if (unlockNext == true) {
 			// Same single-digit parse as the Next button. Saving "Level002" with unlockNext clears
 			// the lock on "Level003" by writing 0 to "Level003Locked".
-			s2 = s3.Substring (s3.Length - 1);
-			levelArrayIndex = int.Parse(s2);
+			levelDigit = levelName.Substring (levelName.Length - 1);
+			levelArrayIndex = int.Parse(levelDigit);
 			levelUnlockString="Level00"+(levelArrayIndex+1);
 			PlayerPrefs.SetInt (levelUnlockString + "Locked", 0);
 		}

@@ -37,7 +37,7 @@ public class IntroPage : GlobalData
 	
 	private string textmain = "We use device identifiers to personalise content and ads, to provide social media features and to analyse our traffic. We also share such identifiers and other information from your device with our social media, advertising and analytics partners.";
 	
-	private int tempint;
+	private int storedAudioState;
 	
 	static Rect mapFullscreenImage = new Rect(0, 0, 0, 0);
 	static Rect mapFullscreenImageTextCentered = new Rect(0, 0, 0, 0);
@@ -140,10 +140,10 @@ public class IntroPage : GlobalData
 	{
 		showDisclaimer = PlayerPrefs.GetInt("showDisclaimer");
 		
-		tempint = PlayerPrefs.GetInt("audioState");
+		storedAudioState = PlayerPrefs.GetInt("audioState");
 		// Audio is on only when the stored value is 1; a missing key reads as 0 and turns audio
 		// off.
-		if(tempint == 1)
+		if(storedAudioState == 1)
 		{
 			GlobalData.audioState = true;
 		}

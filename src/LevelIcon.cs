@@ -165,12 +165,12 @@ public class LevelIcon: MonoBehaviour
 	
 	private bool getSaveData()
 	{
-		bool triggerReturn = false;
+		bool unlocked = false;
 		
 		//load level data
 		if(PlayerPrefs.GetInt(transform.name + "Locked") == 0)
 		{
-			triggerReturn = true;
+			unlocked = true;
 			showStars = PlayerPrefs.GetInt(transform.name + "Stars");
 			levelScore = PlayerPrefs.GetInt(transform.name + "Score");
 		}
@@ -178,18 +178,18 @@ public class LevelIcon: MonoBehaviour
 		// Level000 and Level999 are always unlocked whatever their Locked key holds.
 		if(transform.name == "Level000")
 		{
-			triggerReturn = true;
+			unlocked = true;
 			showStars = PlayerPrefs.GetInt(transform.name + "Stars");
 			levelScore = PlayerPrefs.GetInt(transform.name + "Score");
 		}
 
 		if(transform.name == "Level999")
 		{
-			triggerReturn = true;
+			unlocked = true;
 			showStars = PlayerPrefs.GetInt("LevelSchoolStars");
 			levelScore = PlayerPrefs.GetInt("LevelSchoolScore");
 		}
 		
-		return triggerReturn;
+		return unlocked;
 	}
 }

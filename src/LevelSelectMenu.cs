@@ -543,8 +543,8 @@ public class LevelSelectMenu : GlobalData{
             // Only the last character is used as the index, so names are expected to end in a
             // digit 0-8, matching the nine briefings. A two-digit level shares text with its last
             // digit, and a non-digit ending throws.
-            s2 = levelString.Substring(levelString.Length - 1);
-            levelArrayIndex = int.Parse(s2);
+            lastChar = levelString.Substring(levelString.Length - 1);
+            levelArrayIndex = int.Parse(lastChar);
             
             selectionMissionText = MissionTextArray[levelArrayIndex];
         }
@@ -558,7 +558,7 @@ public class LevelSelectMenu : GlobalData{
         MissionTextArray = GetComponent<MissionText>().getMissionText();
 
     }
-    string s2;
+    string lastChar;
 
     private int levelArrayIndex;
     private bool haveLastLevelUnlocked = false;

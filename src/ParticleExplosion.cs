@@ -17,7 +17,7 @@ public float damage = 20;
 public float size = 20;
 
 private Vector3 resetPosToZero = new Vector3(0,0,0);
-private Vector3 resetscaleToOne = new Vector3(0,0,0);
+private Vector3 resetScaleToZero = new Vector3(0,0,0);
 private Quaternion resetRotToZero = Quaternion.identity;
 public float direction = 1f;
 public string type = "bomb";
@@ -35,12 +35,12 @@ public string type = "bomb";
 			{
 				// Hitting a building or runway uses the blast up, so each particle deals damage
 				// only once.
-				other.transform.root.GetComponent<Building>().generateDamage(distanceToUnit(other.gameObject), uniqueId);
+				other.transform.root.GetComponent<Building>().generateDamage(damageToUnit(other.gameObject), uniqueId);
 				ResetParticle();
 			}// building
 			if (other.transform.root.tag == "runway") 
 			{
-				other.transform.root.GetComponent<Runway>().generateDamage(distanceToUnit(other.gameObject), uniqueId);
+				other.transform.root.GetComponent<Runway>().generateDamage(damageToUnit(other.gameObject), uniqueId);
 				ResetParticle();
 				}// runway
 
@@ -49,13 +49,13 @@ public string type = "bomb";
 			{
 				if (other.transform.root.tag == "Ship") 
 				{
-					other.transform.root.GetComponent<Destroyer>().generateDamage(distanceToUnit(other.gameObject), uniqueId);
+					other.transform.root.GetComponent<Destroyer>().generateDamage(damageToUnit(other.gameObject), uniqueId);
 					other.transform.root.GetComponent<Destroyer>().hitDirection = direction;
 					ResetParticle();
 				}
 				else if (other.transform.root.tag == "Carrier") 
 				{
-					other.transform.root.GetComponent<Carrier>().generateDamage(distanceToUnit(other.gameObject), uniqueId);
+					other.transform.root.GetComponent<Carrier>().generateDamage(damageToUnit(other.gameObject), uniqueId);
 					other.transform.root.GetComponent<Carrier>().hitDirection = direction;
 					ResetParticle();
 				}
@@ -88,9 +88,8 @@ public string type = "bomb";
 	public void ResetParticle() 
 	{
 		life = 0;
-		// Despite its name, resetscaleToOne holds zero, so a pooled particle stays invisible until
-		// it is rescaled.
-		transform.localScale = resetscaleToOne;
+		// Scale zero keeps a pooled particle invisible until it is rescaled.
+		transform.localScale = resetScaleToZero;
 		transform.position = resetPosToZero;
 		transform.rotation = resetRotToZero;
 		GetComponent<Renderer>().enabled = false;
@@ -99,7 +98,7 @@ public string type = "bomb";
 		gameObject.SetActive(false);
 	}
 	
-	private float distanceToUnit(GameObject other) 
+	private float damageToUnit(GameObject other) 
 	{
 		// damages unit
 		Vector3 dist = other.transform.position - transform.position;

@@ -9,7 +9,7 @@ public class SceneLoader : MonoBehaviour {
     public Texture mapLoadingImageBackground;
     public Texture mapImageTextImage;
 
-    float pause;
+    float startTime;
 
 
     private static Rect mapFullscreenImage = new Rect(0,0,0,0);
@@ -33,14 +33,14 @@ public class SceneLoader : MonoBehaviour {
         // The time scale is reset to 1 so that Time.time advances and the delay in Update can
         // elapse.
         Time.timeScale = 1;
-        pause = Time.time;
+        startTime = Time.time;
 		Resources.UnloadUnusedAssets ();
     }
     void Update()
     {
 		// This condition stays true each frame until the scene changes, so the load calls can
 		// repeat.
-		if (Time.time - pause > 1) {
+		if (Time.time - startTime > 1) {
 			Application.LoadLevel (GlobalData.CurrenLevelString);
 			Application.LoadLevelAdditive ("levelMap");
 		}

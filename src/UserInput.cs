@@ -120,7 +120,7 @@ public class UserInput : GlobalData
 	private static Rect buttonSelectMissileUV = new Rect (0.5f, 0.25f, 0.5f, 0.125f);
 	private static Rect buttonSelectTorpedoUV = new Rect (0.5f, 0.125f, 0.5f, 0.125f);
 	private static Rect buttonButtonLongRectUV = new Rect (0, 0, 1.0f, 1.0f);
-	private float tempfloatx;
+	private float joystickOffset;
 	private float tempfloaty;
 	private float oldUniqueId = 0;
 	private float damageTimer;
@@ -413,7 +413,7 @@ public class UserInput : GlobalData
 	Vector3 carrierslingC;
 	Vector3 playertransformedcenter;
 	bool loopPlane;
-	Vector3 temppos; 
+	Vector3 cameraPosition; 
     public Vector3 waterHitSpeed;
 	Vector3 zeroRotationReset = Vector3.zero;
 	Vector3 BodyPlaneRotation;
@@ -506,18 +506,18 @@ public class UserInput : GlobalData
 		this.GetComponent<BoxCollider>().isTrigger = true; 
 		this.GetComponent<Rigidbody>().useGravity = false;
 		this.GetComponent<Rigidbody>().isKinematic = true;
-		// While sinking, temppos stops following the plane, so the camera holds the last position
-		// from before the sink.
+		// While sinking, cameraPosition stops following the plane, so the camera holds the last
+		// position from before the sink.
 		if (sinkPlane == false) {
-			temppos = playerObject.transform.position;
-			temppos.z -= cameraDistance;
+			cameraPosition = playerObject.transform.position;
+			cameraPosition.z -= cameraDistance;
 		}
 		// Keeps the camera from following a plane that drops below -2.5.
 		if (this.transform.position.y < -2.5f) {
-		    temppos.y = -2.5f;
+		    cameraPosition.y = -2.5f;
 		}
-		temppos.z = -cameraDistance; 
-		GameObject.Find ("Main Camera").transform.position = temppos;
+		cameraPosition.z = -cameraDistance; 
+		GameObject.Find ("Main Camera").transform.position = cameraPosition;
 	}
 		
 	void PlayerControls ()
@@ -610,15 +610,15 @@ public class UserInput : GlobalData
 						if (joystickTouchX < (joyImageSizeY / 2) - joydeadzone) {
 							//left steer ->
 							if (player_direction == 1) {
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
 								// Thrust grows with distance from the centre. On a 300 pixel
 								// stick, a touch at x 50 gives (50 - 150) / 10000 = -0.01, so
 								// speed.x goes up by 0.01.
-								speed.x -= tempfloatx / 10000;
+								speed.x -= joystickOffset / 10000;
 							}
 							if (player_direction == -1) { //apply opposite direction to speed
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
-								speed.x += tempfloatx / 10000;
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
+								speed.x += joystickOffset / 10000;
 							}			
 							// Below speed 0.1 the plane pivots in place with player_direction set
 							// to 2, and it takes the new heading only once its yaw passes through
@@ -639,12 +639,12 @@ public class UserInput : GlobalData
 						if (joystickTouchX > (joyImageSizeY / 2) + joydeadzone) {
 							//right <- steer
 							if (player_direction == -1) { //apply opposite direction to speed
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
-								speed.x += tempfloatx / 10000;
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
+								speed.x += joystickOffset / 10000;
 							}	
 							if (player_direction == 1) { //apply opposite direction to speed
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
-								speed.x -= tempfloatx / 10000;
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
+								speed.x -= joystickOffset / 10000;
 							}			
 							//apply opposite direction to speed
 							if (player_direction > 0 || player_direction == 2) {
@@ -1019,14 +1019,14 @@ public class UserInput : GlobalData
 					if (joystickTouched == true) {
 						if (joystickTouchX < joyImageSizeX && joystickTouchY < joyImageSizeY) {						
 							if (joystickTouchX < (joyImageSizeY / 2) - joydeadzone) {
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
 								// Fuel is needed only to speed up; braking against the heading
 								// uses none.
 								if (player_direction == 1 && playerFuel > 0) {
-									speed.x -= (tempfloatx / 5000);
+									speed.x -= (joystickOffset / 5000);
 								} 
 								if (player_direction == -1 && zeroRotationReset.z > 0 && zeroRotationReset.z < 180) {
-									speed.x += (tempfloatx / 5000);
+									speed.x += (joystickOffset / 5000);
 								}
 								// Braking below min_air_forward_speed 1.75 starts a forced turn: 1
 								// turns toward yaw 0 and 2 toward yaw 180. Speed is zeroed while
@@ -1038,12 +1038,12 @@ public class UserInput : GlobalData
 									speed.y = 0;
 								}
 							} else if (joystickTouchX > (joyImageSizeY / 2) + joydeadzone) {
-								tempfloatx = joystickTouchX - (joyImageSizeX / 2);
+								joystickOffset = joystickTouchX - (joyImageSizeX / 2);
 								if (player_direction == -1 && playerFuel > 0) {
-									speed.x += (tempfloatx / 5000);
+									speed.x += (joystickOffset / 5000);
 								} 
 								if (player_direction == 1 && zeroRotationReset.z > 0 && zeroRotationReset.z < 180) {
-									speed.x -= (tempfloatx / 5000);
+									speed.x -= (joystickOffset / 5000);
 								}
 								if (speed.x < min_air_forward_speed && zeroRotationReset.y < 180) {  
 									audioSourceEngine.playEffect ("PlaneLoop", this.gameObject, 1);		
@@ -1057,7 +1057,7 @@ public class UserInput : GlobalData
 							// outside it, the diagonal block below handles pitch.
 							if (joystickTouchX > (joyImageSizeX / 2) - joydeadzone && joystickTouchX < (joyImageSizeX / 2) + joydeadzone) {					
 								//z is zero forward allways
-								tempfloatx = joystickTouchY - (joyImageSizeY / 2);
+								joystickOffset = joystickTouchY - (joyImageSizeY / 2);
 								if (joystickTouchY < (joyImageSizeY / 2) - joydeadzone) {
 									//pull back on stick ascend
 									speed.y -= 0.015f;//reduced forward speed but rotates quicker to look like plane is going back on it self on a climb.
@@ -1389,9 +1389,9 @@ public class UserInput : GlobalData
 			} 
 		}
 		
-		foreach (Transform child1 in this.transform.FindChild ("body/plane")) {//exhaust - child
-			if (child1) {
-				child1.gameObject.layer = LayerMask.NameToLayer (inputlayer);
+		foreach (Transform child in this.transform.FindChild ("body/plane")) {//exhaust - child
+			if (child) {
+				child.gameObject.layer = LayerMask.NameToLayer (inputlayer);
 			} 
 		}		
 		if (planeType == "sopwith") {

@@ -12,7 +12,7 @@ public class cameraLerp : GlobalData
 
 
 
-    float followObjectVelocityTempZ;
+    float followObjectZOffset;
 
     Vector2 PlayerPositionOnScreen;
     Vector2 UserScreenSize;
@@ -44,16 +44,16 @@ public class cameraLerp : GlobalData
 
         // This is always -|velocity.x|, so faster horizontal flight in either direction moves the
         // camera further back; e.g. vx = 3 gives z = -8.
-        followObjectVelocityTempZ = followObjectVelocity.x;
+        followObjectZOffset = followObjectVelocity.x;
 
         if (followObjectVelocity.x > 0)
         {
-            followObjectVelocityTempZ = -followObjectVelocity.x;
+            followObjectZOffset = -followObjectVelocity.x;
         }
 
 
         followObjectPosition = GlobalData.playerObject.transform.position;
-        followObjectPosition.z = -5 + followObjectVelocityTempZ;
+        followObjectPosition.z = -5 + followObjectZOffset;
         followObjectPosition.x += followObjectVelocity.x * 0.5f;
         followObjectPosition.y += followObjectVelocity.y * 0.9f;
 

@@ -10,7 +10,7 @@ public class flakgun : MonoBehaviour
 
     private Vector3 targetDir;
     private float angle;
-    private Quaternion currentAngle;
+    private Quaternion targetRotation;
     private Vector3 SearchLeft;
     private Vector3 SearchRight;
 
@@ -68,16 +68,16 @@ public class flakgun : MonoBehaviour
             angle = Mathf.Atan2(targetDir.y, targetDir.x) * Mathf.Rad2Deg;
 
 
-            currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+            targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
             // Uses the quaternion's z component, not an angle, to keep the barrel between rough
             // elevation limits.
-            if (transform.eulerAngles.z + currentAngle.z * 2 < 160) {
-                if (transform.eulerAngles.z + currentAngle.z * 2  > 20)
+            if (transform.eulerAngles.z + targetRotation.z * 2 < 160) {
+                if (transform.eulerAngles.z + targetRotation.z * 2  > 20)
                 {
 
-                    transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, 25 * Time.deltaTime);
+                    transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, 25 * Time.deltaTime);
 
                 }
             }
@@ -105,12 +105,12 @@ public class flakgun : MonoBehaviour
 
 
 
-                currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+                targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
                 // Turn rate shrinks as z nears 111, and the swing reverses past 110; the right
                 // sweep mirrors this around 69 and 70.
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, (111 - transform.eulerAngles.z) * Time.deltaTime);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, (111 - transform.eulerAngles.z) * Time.deltaTime);
 
                 if (transform.eulerAngles.z > 110)
                 {
@@ -125,9 +125,9 @@ public class flakgun : MonoBehaviour
                 angle = Mathf.Atan2(targetDir.y, targetDir.x) * Mathf.Rad2Deg;
 
 
-                currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+                targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, (transform.eulerAngles.z - 69) * Time.deltaTime);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, (transform.eulerAngles.z - 69) * Time.deltaTime);
                 if (transform.eulerAngles.z < 70)
                 {
                     SeachCheck = 1;

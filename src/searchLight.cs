@@ -7,7 +7,7 @@ public class searchLight : MonoBehaviour
 {
     private Vector3 targetDir;
     private float angle;
-    private Quaternion currentAngle;
+    private Quaternion targetRotation;
     private Vector3 SearchLeft;
     private Vector3 SearchRight;
 
@@ -49,14 +49,14 @@ public class searchLight : MonoBehaviour
             angle = Mathf.Atan2(targetDir.y, targetDir.x) * Mathf.Rad2Deg;
 
 
-            currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+            targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
-            if (transform.eulerAngles.z + currentAngle.z * 2 < 160) {
-                if (transform.eulerAngles.z + currentAngle.z * 2  > 20)
+            if (transform.eulerAngles.z + targetRotation.z * 2 < 160) {
+                if (transform.eulerAngles.z + targetRotation.z * 2  > 20)
                 {
 
-                    transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, 25 * Time.deltaTime);
+                    transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, 25 * Time.deltaTime);
 
                 }
             }
@@ -78,12 +78,12 @@ public class searchLight : MonoBehaviour
 
 
 
-                currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+                targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
                 // Turn speed falls as z approaches 111, and the sweep direction flips past 110 and
                 // under 70.
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, (111 - transform.eulerAngles.z) * Time.deltaTime);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, (111 - transform.eulerAngles.z) * Time.deltaTime);
 
                 if (transform.eulerAngles.z > 110)
                 {
@@ -98,9 +98,9 @@ public class searchLight : MonoBehaviour
                 angle = Mathf.Atan2(targetDir.y, targetDir.x) * Mathf.Rad2Deg;
 
 
-                currentAngle = Quaternion.AngleAxis(angle, Vector3.forward);
+                targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, currentAngle, (transform.eulerAngles.z - 69) * Time.deltaTime);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, (transform.eulerAngles.z - 69) * Time.deltaTime);
                 if (transform.eulerAngles.z < 70)
                 {
                     SeachCheck = 1;

@@ -31,7 +31,7 @@ public class zeppelin : MonoBehaviour
     public bool torpedoWarning = false;
     float PayloadTimer = 0;
     public int zero_direction = 0;
-    float tempvalue;
+    float bombingTargetDistance;
 
     float shootTimer;
     float shootTimerReset = 3;
@@ -239,19 +239,19 @@ public class zeppelin : MonoBehaviour
             if (GlobalData.bombingTargetsDestroyed == false)
             {
                 GameObject.Find("LevelGameData").GetComponent<EnemyAi>().getNewBombingTarget();
-                tempvalue = (bombingTarget.transform.position - transform.position).sqrMagnitude;
+                bombingTargetDistance = (bombingTarget.transform.position - transform.position).sqrMagnitude;
             }
             else
             {
                 // 1000 is larger than every bombing threshold, so no run starts once all targets
                 // are destroyed.
-                tempvalue = 1000;
+                bombingTargetDistance = 1000;
             }
         }
         else
-            tempvalue = (bombingTarget.transform.position - transform.position).sqrMagnitude;
+            bombingTargetDistance = (bombingTarget.transform.position - transform.position).sqrMagnitude;
 
-        return tempvalue;
+        return bombingTargetDistance;
     }
 
     void checkDistanceToPlayer()

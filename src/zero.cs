@@ -62,7 +62,7 @@ public class zero : MonoBehaviour
     private float relativePositionY;
     private bool loopPlane;
     private Vector3 down = new Vector3(0, -1, 0);
-    private float tempvalue;
+    private float bombingTargetDistance;
     public GameObject bombingTarget;
     public GameObject torpedoTarget;
     public Vector3 speed = Vector3.zero;
@@ -1563,19 +1563,19 @@ public class zero : MonoBehaviour
             if (GlobalData.bombingTargetsDestroyed == false)
             {
                 GameObject.Find("LevelGameData").GetComponent<EnemyAi>().getNewBombingTarget();
-                tempvalue = (bombingTarget.transform.position - transform.position).sqrMagnitude;
+                bombingTargetDistance = (bombingTarget.transform.position - transform.position).sqrMagnitude;
             }
             else
             {
-                tempvalue = 1000f;
+                bombingTargetDistance = 1000f;
             }
         }
         else
         {
-            tempvalue = (bombingTarget.transform.position - transform.position).sqrMagnitude;
+            bombingTargetDistance = (bombingTarget.transform.position - transform.position).sqrMagnitude;
         }
 
-        return tempvalue;
+        return bombingTargetDistance;
     }
 
     float distanceToTorpedoTarget()
@@ -1638,7 +1638,7 @@ public class zero : MonoBehaviour
     /// Fires only while targetInSight is set and no forced turn is running. Each shot restarts the
     /// burst cooldown and clears allowShoot.
     /// </summary>
-    void FireBullet(int directionAngle)
+    void FireBullet(int direction)
     {
 
         if (targetInSight == true)
@@ -1649,7 +1649,7 @@ public class zero : MonoBehaviour
                 allowShoot = false;
                 shootTimer = Time.time;
 
-                GameObject.Find("LevelGameData").GetComponent<ParticleManager>().shootBullet(transform.FindChild("body/gunpos").transform.position, transform.root, directionAngle, transform.rotation.eulerAngles);
+                GameObject.Find("LevelGameData").GetComponent<ParticleManager>().shootBullet(transform.FindChild("body/gunpos").transform.position, transform.root, direction, transform.rotation.eulerAngles);
             }
         }
     }
