@@ -443,7 +443,7 @@ public class FlightSchool : GlobalData{
 				// The bomber is spawned and fuel refilled only when leaving step 13, so the
 				// shooting step always starts with a live target and a full tank.
 				addBomber();
-				GlobalData.playerFuel=100f;
+				GlobalData.playerFuel=GlobalData.playerMaxFuel;
 				
 			}
 		}
@@ -506,7 +506,7 @@ public class FlightSchool : GlobalData{
 			// Ammunition and fuel are topped up every frame of the bombing step so the pilot
 			// cannot run out.
 			playerObject.GetComponent<UserInput>().weaponCounter = 30;
-			GlobalData.playerFuel=100f;
+			GlobalData.playerFuel=GlobalData.playerMaxFuel;
 		}
 		if(currentEvent==17){
 			if(Time.time-eventTimer>TimerArray[currentEvent]){
@@ -690,7 +690,7 @@ public class FlightSchool : GlobalData{
 				}
 			}	
 			playerObject.GetComponent<UserInput>().speed.x = 2f;
-			GlobalData.playerFuel=100f;
+			GlobalData.playerFuel=GlobalData.playerMaxFuel;
 			playerObject.transform.eulerAngles = new Vector3(0f,0f,90f);
 			return true;
 		}

@@ -30,9 +30,9 @@ public class SceneLoader : MonoBehaviour {
     {
         mapFullscreenImage = new Rect(0, 0, Screen.width, Screen.height);
         mapFullscreenImageTextCentered = new Rect(Screen.width / 24, Screen.height / 6, Screen.width - Screen.width / 2, Screen.height / 8);
-        // The time scale is reset to 1 so that Time.time advances and the delay in Update can
-        // elapse.
-        Time.timeScale = 1;
+        // The time scale is reset to defaultTimeScale so that Time.time advances and the delay in
+        // Update can elapse.
+        Time.timeScale = GlobalData.defaultTimeScale;
         startTime = Time.time;
 		Resources.UnloadUnusedAssets ();
     }

@@ -1501,9 +1501,9 @@ public class UserInput : GlobalData
 		if (crashTag == "Mountain") {
 			tempvec = this.transform.position;
 			tempvec.y += 5;
-			// Layer mask 512 is bit 9. The ray starts 5 above the plane to find the mountain
-			// surface below it.
-			if (Physics.Raycast (tempvec, down, out hit, 5f, 512)) {
+			// layerMaskInt is the ShadowReceiver layer. The ray starts 5 above the plane to find the
+			// mountain surface below it.
+			if (Physics.Raycast (tempvec, down, out hit, 5f, layerMaskInt)) {
 				tempvec.y -= hit.distance;
 			}
 			if (this.transform.position.y > tempvec.y) {
